@@ -1,0 +1,35 @@
+// Stand-in of the phone itself: device state (GPS fix, network), the main-thread queue and the toast log.
+// The activity manager part lives beside it (Device.Activities.cs).
+using System;
+using System.Collections.Generic;
+
+namespace Android.Host
+{
+    public static partial class Device
+    {
+        /// <summary>The default GPS fix: a point in Changning (WGS-84, as a phone's GPS gives it).</summary>
+        public const double DefaultLatitude = 31.2160, DefaultLongitude = 121.3950;
+
+        public static bool GpsOn = true;
+        public static double GpsLatitude = DefaultLatitude, GpsLongitude = DefaultLongitude;
+        public static bool NetworkConnected = true;
+
+        /// <summary>Every toast shown, in order.</summary>
+        public static readonly List<string> Toasts = new List<string>();
+
+        static readonly Queue<Action> queue = new Queue<Action>();
+
+        /// <summary>Posts work to the main thread: it runs after the current call or user action has returned.</summary>
+        public static void Post(Action action)
+        {
+            queue.Enqueue(action);
+        }
+
+        /// <summary>Runs what is queued on the main thread, including what that work posts in turn.</summary>
+        public static void RunQueue()
+        {
+            while (queue.Count > 0)
+                queue.Dequeue()();
+        }
+    }
+}
