@@ -6,24 +6,20 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
-using Android.Views.InputMethods;
 using Android.Widget;
 using Android.Util;
 
 using Com.Baidu.Mapapi;
-using Com.Baidu.Mapapi.Base;
-using Com.Baidu.Mapapi.Clusterutil;
 using Com.Baidu.Mapapi.Model;
 using Com.Baidu.Mapapi.Map;
-using Com.Baidu.Mapapi.Search;
 using Com.Baidu.Mapapi.Search.Busline;
-using Com.Baidu.Mapapi.Search.Geocode;
 using Com.Baidu.Mapapi.Search.Poi;
 using Com.Baidu.Mapapi.Search.Route;
 using Android.Graphics;
 using Android.Support.V4.App;
 
 using RALVENEX.Baidumapsdk.demo.WebReference;
+using TelneLor.Communication.Entity.ObvaLor;
 
 namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 {

@@ -8,7 +8,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Android.Graphics.Drawables;
-using Android.Support.V4.Widget;
 using Android.Text;
 using Android.Graphics;
 

@@ -13,6 +13,7 @@ using RALVENEX.Baidumapsdk.demo.WebReference;
 using Com.Baidu.Mapapi.Model;
 using Com.Baidu.Mapapi.Utils;
 using Newtonsoft.Json;
+using TelneLor.Communication.Entity.ObvaLor;
 
 namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 {
@@ -48,9 +49,9 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         /// <summary>
         /// 用于存储查询后的停车数据
         /// </summary>
-        RALVENEX.Baidumapsdk.demo.WebReference.ParkInfoResult pir = new RALVENEX.Baidumapsdk.demo.WebReference.ParkInfoResult();
-        RALVENEX.Baidumapsdk.demo.WebReference.ParkInfoResult pirshop = new RALVENEX.Baidumapsdk.demo.WebReference.ParkInfoResult();
-        RALVENEX.Baidumapsdk.demo.WebReference.ParkInfoResult pirRoad = new RALVENEX.Baidumapsdk.demo.WebReference.ParkInfoResult();
+        TelneLor.Communication.Entity.ObvaLor.ParkInfoResult pir = new TelneLor.Communication.Entity.ObvaLor.ParkInfoResult();
+        TelneLor.Communication.Entity.ObvaLor.ParkInfoResult pirshop = new TelneLor.Communication.Entity.ObvaLor.ParkInfoResult();
+        TelneLor.Communication.Entity.ObvaLor.ParkInfoResult pirRoad = new TelneLor.Communication.Entity.ObvaLor.ParkInfoResult();
 
         /// <summary>
         /// 标记类型，是查询商场停车场还是道路停车场

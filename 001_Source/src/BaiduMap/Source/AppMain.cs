@@ -22,6 +22,7 @@ using RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox;
 using System.Net;
 using System.IO;
 using RALVENEX.Baidumapsdk.demo.WebReference;
+using TelneLor.Communication.Entity.ObvaLor;
 using System.Timers;
 using Android.Support.V4.App;
 using Android.Net;
@@ -29,9 +30,7 @@ using Newtonsoft.Json;
 using RALVENEX.Baidumapsdk.demo.BusInfoService;
 using Android.Graphics.Drawables;
 using Android.Graphics;
-using Org.Json;
 using Java.IO;
-using Java.Net;
 
 namespace RALVENEX.Baidumapsdk.demo
 {
@@ -102,7 +101,7 @@ namespace RALVENEX.Baidumapsdk.demo
         /// </summary>
         private static readonly AppsInfo<Activity>[] demos = new AppsInfo<Activity>[]
         {
-            new AppsInfo<Activity>(0, 0, new RealRoad()),
+            new AppsInfo<Activity>(0, 0, new Map()),
             new AppsInfo<Activity>(1, 1, new HomeScreen()),
             new AppsInfo<Activity>(2, 2, new BusTabs()),
             new AppsInfo<Activity>(3, 3, new ParkingRent()),

@@ -29,6 +29,7 @@ public partial class CNAppServiceClient : global::System.ServiceModel.ClientBase
     public CNAppServiceClient() {
     }
     
+#if NETFRAMEWORK
     /// <remarks/>
     public CNAppServiceClient(string endpointConfigurationName) : 
             base(endpointConfigurationName) {
@@ -43,6 +44,8 @@ public partial class CNAppServiceClient : global::System.ServiceModel.ClientBase
     public CNAppServiceClient(string endpointConfigurationName, global::System.ServiceModel.EndpointAddress remoteAddress) : 
             base(endpointConfigurationName, remoteAddress) {
     }
+    
+#endif
     
     /// <remarks/>
     public CNAppServiceClient(global::System.ServiceModel.Channels.Binding binding, global::System.ServiceModel.EndpointAddress remoteAddress) : 

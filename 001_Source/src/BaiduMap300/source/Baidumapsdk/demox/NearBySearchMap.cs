@@ -22,8 +22,6 @@ using Com.Baidu.Mapapi.Search.Poi;
 using Com.Baidu.Mapapi.Search.Route;
 using Com.Baidu.Mapapi.Utils;
 using System.Collections.Generic;
-using Android.Database.Sqlite;
-using RALVENEX.Baidumapsdk.demo.Sources.BaiduMapSdk.Demox;
 using Android.Net;
 
 namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox

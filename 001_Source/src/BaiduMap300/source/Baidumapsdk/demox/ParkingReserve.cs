@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using System.Runtime.Serialization;
-using RALVENEX.Baidumapsdk.demo.Sources.BaiduMapSdk.Demox;
 using RALVENEX.Baidumapsdk.demo.WebReference;
 using Android.Content.PM;
 using Com.Baidu.Mapapi.Model;
@@ -15,6 +14,7 @@ using Android.Graphics;
 using System.Collections.Generic;
 using Android.Net;
 using Android.Graphics.Drawables;
+using TelneLor.Communication.Entity.ObvaLor;
 
 namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 {
@@ -187,7 +187,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             }
          
            
-                foreach (RALVENEX.Baidumapsdk.demo.WebReference.ParkInfo info in pir.ParkInfoList)
+                foreach (TelneLor.Communication.Entity.ObvaLor.ParkInfo info in pir.ParkInfoList)
                  {
                     pid += 1;
                    

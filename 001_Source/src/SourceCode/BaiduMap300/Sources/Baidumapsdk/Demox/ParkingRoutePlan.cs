@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RALVENEX.Baidumapsdk.demo.SDatabase;
-using RALVENEX.Baidumapsdk.demo.SUtilit;
-using RALVENEX.Baidumapsdk.demo.WebAPI;
 using RALVENEX.Baidumapsdk.demo.WebReference;
 using Android.App;
 using Android.Content;

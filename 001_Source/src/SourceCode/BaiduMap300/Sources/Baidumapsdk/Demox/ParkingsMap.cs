@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
-using Android.Media;
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.App;
@@ -15,9 +14,6 @@ using Com.Baidu.Mapapi;
 using Com.Baidu.Mapapi.Map;
 using Com.Baidu.Mapapi.Model;
 using Newtonsoft.Json;
-using RALVENEX.Baidumapsdk.demo.SDatabase;
-using RALVENEX.Baidumapsdk.demo.SUtilit;
-using RALVENEX.Baidumapsdk.demo.WebAPI;
 using RALVENEX.Baidumapsdk.demo.WebReference;
 using System.Collections.Generic;
 
