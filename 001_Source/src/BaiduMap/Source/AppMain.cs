@@ -37,7 +37,7 @@ namespace RALVENEX.Baidumapsdk.demo
     /// <summary>
     /// 这个Android应用程序演示了如段增加标注到地图上。
     /// </summary>
-    [Activity(Label = "长宁交通信息平台", MainLauncher = false, ScreenOrientation = ScreenOrientation.Nosensor, ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.KeyboardHidden)]
+    [Activity(Label = "长宁交通信息平台", MainLauncher = true, ScreenOrientation = ScreenOrientation.Nosensor, ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation | Android.Content.PM.ConfigChanges.KeyboardHidden)]
     public class AppMain : FragmentActivity
     {
 
@@ -118,11 +118,23 @@ namespace RALVENEX.Baidumapsdk.demo
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.Main);
+            //注册SDK广播监听者
+            IntentFilter iFilter = new IntentFilter();
+            iFilter.AddAction(Com.Baidu.Mapapi.SDKInitializer.SdkBroadtcastActionStringPermissionCheckError);
+            iFilter.AddAction(Com.Baidu.Mapapi.SDKInitializer.SdkBroadcastActionStringNetworkError);
+            mReceiver = new SDKReceiver(this);
+            RegisterReceiver(mReceiver, iFilter);
+            loadingDialog = new LoadingDialog(this);
             netstate();
             InitMap();
             InitCurPositon();
             mPoiSearch = PoiSearch.NewInstance();
             mPoiSearch.SetOnGetPoiSearchResultListener(new onGetPoiSearchResultListener(this));
+            //搜索当前位置附近的公交站
+            if (curpoi != null)
+            {
+                SearchInNearBy(curpoi);
+            }
             //显示四个按钮
             btnClink();
             //添加交通控制按钮事件click
@@ -719,7 +731,7 @@ namespace RALVENEX.Baidumapsdk.demo
                     Toast.MakeText(this, "加载失败,请开启wifi功能！", ToastLength.Short).Show();
                     return;
                 }
-                string url = " http://api.map.baidu.com/telematics/v3/trafficEvent?location=上海&output=json&ak=YOUR_BAIDU_AK";
+                string url = " " + Constant.BaiduApiBase + "telematics/v3/trafficEvent?location=上海&output=json&ak=YOUR_BAIDU_AK";
 
                 string json = GetInfo(url);
                 ResultInfo resultInfo = JsonConvert.DeserializeObject<ResultInfo>(json);

@@ -79,6 +79,9 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f02000d
 			public const int bike_s = 2130837517;
 			
+			// aapt resource value: 0x7f020062
+			public const int bikeicon = 2130837602;
+			
 			// aapt resource value: 0x7f02000e
 			public const int bikenormal = 2130837518;
 			
@@ -88,11 +91,23 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f020010
 			public const int Border = 2130837520;
 			
+			// aapt resource value: 0x7f020063
+			public const int bus1 = 2130837603;
+			
+			// aapt resource value: 0x7f020064
+			public const int bus40 = 2130837604;
+			
+			// aapt resource value: 0x7f020065
+			public const int bus_down = 2130837605;
+			
 			// aapt resource value: 0x7f020011
 			public const int bus_n = 2130837521;
 			
 			// aapt resource value: 0x7f020012
 			public const int bus_s = 2130837522;
+			
+			// aapt resource value: 0x7f020066
+			public const int bus_up = 2130837606;
 			
 			// aapt resource value: 0x7f020013
 			public const int BusForcastnormal = 2130837523;
@@ -105,6 +120,9 @@ namespace RALVENEX.Baidumapsdk.demo {
 			
 			// aapt resource value: 0x7f020016
 			public const int buspress = 2130837526;
+			
+			// aapt resource value: 0x7f020067
+			public const int bussation = 2130837607;
 			
 			// aapt resource value: 0x7f020017
 			public const int button_down = 2130837527;
@@ -132,6 +150,12 @@ namespace RALVENEX.Baidumapsdk.demo {
 			
 			// aapt resource value: 0x7f02001f
 			public const int DeviceIcon = 2130837535;
+			
+			// aapt resource value: 0x7f020068
+			public const int dq = 2130837608;
+			
+			// aapt resource value: 0x7f020069
+			public const int dq_s = 2130837609;
 			
 			// aapt resource value: 0x7f020020
 			public const int dtlk = 2130837536;
@@ -190,6 +214,12 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f020032
 			public const int info = 2130837554;
 			
+			// aapt resource value: 0x7f02006a
+			public const int jkyx_ = 2130837610;
+			
+			// aapt resource value: 0x7f02006b
+			public const int jkyx_s = 2130837611;
+			
 			// aapt resource value: 0x7f020033
 			public const int left_normal = 2130837555;
 			
@@ -199,11 +229,20 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f020035
 			public const int LinearLayoutBoder = 2130837557;
 			
+			// aapt resource value: 0x7f02006c
+			public const int lkxq = 2130837612;
+			
+			// aapt resource value: 0x7f02006d
+			public const int locationxyz = 2130837613;
+			
 			// aapt resource value: 0x7f020036
 			public const int logoIcon = 2130837558;
 			
 			// aapt resource value: 0x7f020037
 			public const int MapView = 2130837559;
+			
+			// aapt resource value: 0x7f02006e
+			public const int Marker0 = 2130837614;
 			
 			// aapt resource value: 0x7f020038
 			public const int Nervous = 2130837560;
@@ -213,6 +252,9 @@ namespace RALVENEX.Baidumapsdk.demo {
 			
 			// aapt resource value: 0x7f02003a
 			public const int next_down_ = 2130837562;
+			
+			// aapt resource value: 0x7f02006f
+			public const int parked = 2130837615;
 			
 			// aapt resource value: 0x7f02003b
 			public const int parkingnormal = 2130837563;
@@ -225,6 +267,18 @@ namespace RALVENEX.Baidumapsdk.demo {
 			
 			// aapt resource value: 0x7f02003e
 			public const int parkingselected = 2130837566;
+			
+			// aapt resource value: 0x7f020070
+			public const int parkk = 2130837616;
+			
+			// aapt resource value: 0x7f020071
+			public const int parkm = 2130837617;
+			
+			// aapt resource value: 0x7f020072
+			public const int parktop = 2130837618;
+			
+			// aapt resource value: 0x7f020073
+			public const int parkw = 2130837619;
 			
 			// aapt resource value: 0x7f02003f
 			public const int popup = 2130837567;
@@ -243,6 +297,9 @@ namespace RALVENEX.Baidumapsdk.demo {
 			
 			// aapt resource value: 0x7f020044
 			public const int popup_side = 2130837572;
+			
+			// aapt resource value: 0x7f020074
+			public const int popuptable = 2130837620;
 			
 			// aapt resource value: 0x7f020045
 			public const int position = 2130837573;
@@ -283,8 +340,17 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f020051
 			public const int Roadselected = 2130837585;
 			
+			// aapt resource value: 0x7f020075
+			public const int route_end = 2130837621;
+			
+			// aapt resource value: 0x7f020076
+			public const int route_start = 2130837622;
+			
 			// aapt resource value: 0x7f020052
 			public const int search = 2130837586;
+			
+			// aapt resource value: 0x7f020077
+			public const int searchbaus = 2130837623;
 			
 			// aapt resource value: 0x7f020053
 			public const int shape_loading_dialog = 2130837587;
@@ -341,6 +407,15 @@ namespace RALVENEX.Baidumapsdk.demo {
 		
 		public partial class Id {
 			
+			// aapt resource value: 0x7f050055
+			public const int BtnBack = 2131034197;
+			
+			// aapt resource value: 0x7f050056
+			public const int ClickPop = 2131034198;
+			
+			// aapt resource value: 0x7f050057
+			public const int Company = 2131034199;
+			
 			// aapt resource value: 0x7f050034
 			public const int Linear1 = 2131034164;
 			
@@ -374,6 +449,12 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f050009
 			public const int List = 2131034121;
 			
+			// aapt resource value: 0x7f050058
+			public const int ListView01 = 2131034200;
+			
+			// aapt resource value: 0x7f050059
+			public const int RelerLayoutRow1 = 2131034201;
+			
 			// aapt resource value: 0x7f050016
 			public const int Text1 = 2131034134;
 			
@@ -389,11 +470,23 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f050051
 			public const int alertdialog = 2131034193;
 			
+			// aapt resource value: 0x7f05005a
+			public const int back_btn = 2131034202;
+			
 			// aapt resource value: 0x7f050053
 			public const int bgLayout = 2131034195;
 			
+			// aapt resource value: 0x7f05005b
+			public const int btnBack = 2131034203;
+			
+			// aapt resource value: 0x7f05005c
+			public const int btnBikeShare_Linear = 2131034204;
+			
 			// aapt resource value: 0x7f050032
 			public const int btnBus = 2131034162;
+			
+			// aapt resource value: 0x7f05005d
+			public const int btnBusLinear = 2131034205;
 			
 			// aapt resource value: 0x7f050019
 			public const int btnBusStation = 2131034137;
@@ -401,17 +494,56 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f050007
 			public const int btnChange = 2131034119;
 			
+			// aapt resource value: 0x7f05005e
+			public const int btnFeedback_Linear = 2131034206;
+			
+			// aapt resource value: 0x7f05005f
+			public const int btnGo1 = 2131034207;
+			
+			// aapt resource value: 0x7f050060
+			public const int btnParkingExpense_Linear = 2131034208;
+			
+			// aapt resource value: 0x7f050061
+			public const int btnRealRoadLinear = 2131034209;
+			
+			// aapt resource value: 0x7f050062
+			public const int btnReportPanel_Linear = 2131034210;
+			
 			// aapt resource value: 0x7f05000c
 			public const int btnSearch = 2131034124;
+			
+			// aapt resource value: 0x7f050063
+			public const int btnSerchbusinfo = 2131034211;
 			
 			// aapt resource value: 0x7f05002d
 			public const int btnSubmit = 2131034157;
 			
+			// aapt resource value: 0x7f050064
+			public const int btnTrafficButton = 2131034212;
+			
 			// aapt resource value: 0x7f050008
 			public const int busTime = 2131034120;
 			
+			// aapt resource value: 0x7f050065
+			public const int bushistoryitemtime = 2131034213;
+			
+			// aapt resource value: 0x7f050066
+			public const int busmapid = 2131034214;
+			
 			// aapt resource value: 0x7f05000f
 			public const int completed_wrap = 2131034127;
+			
+			// aapt resource value: 0x7f050067
+			public const int direction = 2131034215;
+			
+			// aapt resource value: 0x7f050068
+			public const int direction1 = 2131034216;
+			
+			// aapt resource value: 0x7f050069
+			public const int do_search = 2131034217;
+			
+			// aapt resource value: 0x7f05006a
+			public const int edtsearch = 2131034218;
 			
 			// aapt resource value: 0x7f05000b
 			public const int edtview = 2131034123;
@@ -425,11 +557,35 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f05002c
 			public const int edtview2 = 2131034156;
 			
+			// aapt resource value: 0x7f05006b
+			public const int feedback0 = 2131034219;
+			
+			// aapt resource value: 0x7f05006c
+			public const int feedback1 = 2131034220;
+			
+			// aapt resource value: 0x7f05006d
+			public const int feedback2 = 2131034221;
+			
+			// aapt resource value: 0x7f05006e
+			public const int feedback3 = 2131034222;
+			
 			// aapt resource value: 0x7f05001a
 			public const int hiddenValue = 2131034138;
 			
+			// aapt resource value: 0x7f05006f
+			public const int imageButton = 2131034223;
+			
+			// aapt resource value: 0x7f050070
+			public const int imgback = 2131034224;
+			
+			// aapt resource value: 0x7f050071
+			public const int imgbus = 2131034225;
+			
 			// aapt resource value: 0x7f050002
 			public const int imgview = 2131034114;
+			
+			// aapt resource value: 0x7f050072
+			public const int imgviewback = 2131034226;
 			
 			// aapt resource value: 0x7f05002e
 			public const int indexImageview = 2131034158;
@@ -454,6 +610,9 @@ namespace RALVENEX.Baidumapsdk.demo {
 			
 			// aapt resource value: 0x7f05000a
 			public const int iv0 = 2131034122;
+			
+			// aapt resource value: 0x7f050073
+			public const int ivCurpostion = 2131034227;
 			
 			// aapt resource value: 0x7f050044
 			public const int layout = 2131034180;
@@ -491,6 +650,15 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f050029
 			public const int map = 2131034153;
 			
+			// aapt resource value: 0x7f050074
+			public const int map1 = 2131034228;
+			
+			// aapt resource value: 0x7f050075
+			public const int mapView = 2131034229;
+			
+			// aapt resource value: 0x7f050076
+			public const int parkinglistView = 2131034230;
+			
 			// aapt resource value: 0x7f05001f
 			public const int popdown = 2131034143;
 			
@@ -503,8 +671,11 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f050020
 			public const int popright = 2131034144;
 			
+			// aapt resource value: 0x7f050077
+			public const int popupimage = 2131034231;
+			
 			// aapt resource value: 0x7f050045
-			public const int preTV = 2131034181;
+			public const int preTv = 2131034181;
 			
 			// aapt resource value: 0x7f05004a
 			public const int radio_blue = 2131034186;
@@ -512,17 +683,44 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f050049
 			public const int radio_red = 2131034185;
 			
+			// aapt resource value: 0x7f050078
+			public const int rdo3000 = 2131034232;
+			
+			// aapt resource value: 0x7f050079
+			public const int rdo500 = 2131034233;
+			
 			// aapt resource value: 0x7f050014
 			public const int relativeLayout = 2131034132;
 			
 			// aapt resource value: 0x7f050001
 			public const int right = 2131034113;
 			
+			// aapt resource value: 0x7f05007a
+			public const int seachimgBtn = 2131034234;
+			
 			// aapt resource value: 0x7f050048
 			public const int showImg = 2131034184;
 			
+			// aapt resource value: 0x7f05007b
+			public const int table_list = 2131034235;
+			
+			// aapt resource value: 0x7f05007c
+			public const int tbBusAddr = 2131034236;
+			
+			// aapt resource value: 0x7f05007d
+			public const int tbBusAddr1 = 2131034237;
+			
+			// aapt resource value: 0x7f05007e
+			public const int tbBusAddr2 = 2131034238;
+			
+			// aapt resource value: 0x7f05007f
+			public const int tbBusdetail = 2131034239;
+			
 			// aapt resource value: 0x7f050033
 			public const int tbLayout = 2131034163;
+			
+			// aapt resource value: 0x7f050080
+			public const int textView1 = 2131034240;
 			
 			// aapt resource value: 0x7f050046
 			public const int text_Info = 2131034182;
@@ -530,11 +728,20 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f05001e
 			public const int textcache = 2131034142;
 			
+			// aapt resource value: 0x7f050081
+			public const int time = 2131034241;
+			
 			// aapt resource value: 0x7f05001b
 			public const int title = 2131034139;
 			
 			// aapt resource value: 0x7f050052
 			public const int titleView = 2131034194;
+			
+			// aapt resource value: 0x7f050082
+			public const int title_text = 2131034242;
+			
+			// aapt resource value: 0x7f050083
+			public const int tranfer_direction = 2131034243;
 			
 			// aapt resource value: 0x7f05002f
 			public const int tv = 2131034159;
@@ -559,6 +766,9 @@ namespace RALVENEX.Baidumapsdk.demo {
 			
 			// aapt resource value: 0x7f050017
 			public const int tvAddr = 2131034135;
+			
+			// aapt resource value: 0x7f050084
+			public const int tvBottom1 = 2131034244;
 			
 			// aapt resource value: 0x7f05004c
 			public const int tvBusAddr = 2131034188;
@@ -593,6 +803,15 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f050025
 			public const int tvState = 2131034149;
 			
+			// aapt resource value: 0x7f050085
+			public const int tvTop1 = 2131034245;
+			
+			// aapt resource value: 0x7f050086
+			public const int tv_distance = 2131034246;
+			
+			// aapt resource value: 0x7f050087
+			public const int txtTitle = 2131034247;
+			
 			// aapt resource value: 0x7f05004f
 			public const int webviewMain = 2131034191;
 			
@@ -606,6 +825,18 @@ namespace RALVENEX.Baidumapsdk.demo {
 		
 		public partial class Layout {
 			
+			// aapt resource value: 0x7f03001b
+			public const int activity_bus_main = 2130903067;
+			
+			// aapt resource value: 0x7f03001c
+			public const int activity_businfodetail = 2130903068;
+			
+			// aapt resource value: 0x7f03001d
+			public const int activity_main = 2130903069;
+			
+			// aapt resource value: 0x7f03001e
+			public const int AlertDialogTips = 2130903070;
+			
 			// aapt resource value: 0x7f030000
 			public const int BusInfoDetail = 2130903040;
 			
@@ -615,14 +846,23 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f030002
 			public const int BuslineList = 2130903042;
 			
+			// aapt resource value: 0x7f03001f
+			public const int busmap = 2130903071;
+			
 			// aapt resource value: 0x7f030003
 			public const int BusStationView = 2130903043;
+			
+			// aapt resource value: 0x7f030020
+			public const int BusTab = 2130903072;
 			
 			// aapt resource value: 0x7f030004
 			public const int BusTabs = 2130903044;
 			
 			// aapt resource value: 0x7f030005
 			public const int custom_text_view = 2130903045;
+			
+			// aapt resource value: 0x7f030021
+			public const int CustomerDialog = 2130903073;
 			
 			// aapt resource value: 0x7f030006
 			public const int CustomView = 2130903046;
@@ -634,7 +874,7 @@ namespace RALVENEX.Baidumapsdk.demo {
 			public const int DaoHang = 2130903048;
 			
 			// aapt resource value: 0x7f030009
-			public const int Feedback = 2130903049;
+			public const int FeedBack = 2130903049;
 			
 			// aapt resource value: 0x7f03000a
 			public const int GridviewItem = 2130903050;
@@ -655,13 +895,22 @@ namespace RALVENEX.Baidumapsdk.demo {
 			public const int layout7 = 2130903055;
 			
 			// aapt resource value: 0x7f030010
-			public const int main = 2130903056;
+			public const int Main = 2130903056;
 			
 			// aapt resource value: 0x7f030011
 			public const int Map = 2130903057;
 			
+			// aapt resource value: 0x7f030022
+			public const int mapStationView = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int ModelListItem = 2130903075;
+			
 			// aapt resource value: 0x7f030012
 			public const int mydialog = 2130903058;
+			
+			// aapt resource value: 0x7f030024
+			public const int NearbyBusPois = 2130903076;
 			
 			// aapt resource value: 0x7f030013
 			public const int NearByPois = 2130903059;
@@ -669,8 +918,29 @@ namespace RALVENEX.Baidumapsdk.demo {
 			// aapt resource value: 0x7f030014
 			public const int NearBySearchMap = 2130903060;
 			
+			// aapt resource value: 0x7f030025
+			public const int nearStationView = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int OtherListItem = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int parkadapter_item = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int ParkingMap = 2130903080;
+			
 			// aapt resource value: 0x7f030015
 			public const int ParkingRent = 2130903061;
+			
+			// aapt resource value: 0x7f030029
+			public const int ParkingShow = 2130903081;
+			
+			// aapt resource value: 0x7f03002a
+			public const int ParkingsToDestionation = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int PopupImage = 2130903083;
 			
 			// aapt resource value: 0x7f030016
 			public const int RealRoad = 2130903062;
