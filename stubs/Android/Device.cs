@@ -1,5 +1,5 @@
 // Stand-in of the phone itself: device state (GPS fix, network), the main-thread queue and the toast log.
-// The activity manager part lives beside it (Device.Activities.cs).
+// The activity manager lives beside it (Device.Activities.cs), and the screen and touch (Device.Screen.cs).
 using System;
 using System.Collections.Generic;
 

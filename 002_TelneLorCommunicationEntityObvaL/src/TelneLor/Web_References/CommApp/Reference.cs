@@ -14,10 +14,19 @@ public interface ICNAppService {
     string queryTest();
     
     [global::System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICNAppService/QueryParkingInfo", ReplyAction="http://tempuri.org/ICNAppService/QueryParkingInfoResponse")]
-    TelneLor.Communication.Entity.ResponseEntity QueryParkingInfo(out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult);
+    TelneLor.Communication.Entity.ResponseEntity QueryParkingInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult);
     
     [global::System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICNAppService/QueryParkingRateInfo", ReplyAction="http://tempuri.org/ICNAppService/QueryParkingRateInfoResponse")]
-    TelneLor.Communication.Entity.ResponseEntity QueryParkingRateInfo(out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult);
+    TelneLor.Communication.Entity.ResponseEntity QueryParkingRateInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult);
+    
+    [global::System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICNAppService/QueryShopParkingInfo", ReplyAction="http://tempuri.org/ICNAppService/QueryShopParkingInfoResponse")]
+    TelneLor.Communication.Entity.ResponseEntity QueryShopParkingInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult);
+    
+    [global::System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICNAppService/QueryRoadParkingInfo", ReplyAction="http://tempuri.org/ICNAppService/QueryRoadParkingInfoResponse")]
+    TelneLor.Communication.Entity.ResponseEntity QueryRoadParkingInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult);
+    
+    [global::System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ICNAppService/QueryBoradinfo", ReplyAction="http://tempuri.org/ICNAppService/QueryBoradinfoResponse")]
+    TelneLor.Communication.Entity.ResponseEntity QueryBoradinfo(out TelneLor.Communication.Entity.ObvaLor.BoardInfo[] statusResult);
 }
 
 /// <remarks/>
@@ -63,13 +72,28 @@ public partial class CNAppServiceClient : global::System.ServiceModel.ClientBase
     }
     
     /// <remarks/>
-    public TelneLor.Communication.Entity.ResponseEntity QueryParkingInfo(out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult) {
-        return base.Channel.QueryParkingInfo(out statusResult);
+    public TelneLor.Communication.Entity.ResponseEntity QueryParkingInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult) {
+        return base.Channel.QueryParkingInfo(keyword, out statusResult);
     }
     
     /// <remarks/>
-    public TelneLor.Communication.Entity.ResponseEntity QueryParkingRateInfo(out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult) {
-        return base.Channel.QueryParkingRateInfo(out statusResult);
+    public TelneLor.Communication.Entity.ResponseEntity QueryParkingRateInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult) {
+        return base.Channel.QueryParkingRateInfo(keyword, out statusResult);
+    }
+    
+    /// <remarks/>
+    public TelneLor.Communication.Entity.ResponseEntity QueryShopParkingInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult) {
+        return base.Channel.QueryShopParkingInfo(keyword, out statusResult);
+    }
+    
+    /// <remarks/>
+    public TelneLor.Communication.Entity.ResponseEntity QueryRoadParkingInfo(string keyword, out TelneLor.Communication.Entity.ObvaLor.ParkInfoResult statusResult) {
+        return base.Channel.QueryRoadParkingInfo(keyword, out statusResult);
+    }
+    
+    /// <remarks/>
+    public TelneLor.Communication.Entity.ResponseEntity QueryBoradinfo(out TelneLor.Communication.Entity.ObvaLor.BoardInfo[] statusResult) {
+        return base.Channel.QueryBoradinfo(out statusResult);
     }
 }
 #pragma warning restore 1591
