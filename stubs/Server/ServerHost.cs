@@ -55,7 +55,6 @@ namespace ChangningTraffic.Server
             routes.UseSoapEndpoint<ICNAppService>(options => Soap(options, "/CNAppService.svc"));
             routes.UseSoapEndpoint<ICNService>(options => Soap(options, "/CNService.svc"));
             TrafficEventApi.Map(app);
-            app.MapGet("/", () => "长宁交通信息平台 stub server: /CNAppService.svc, /CNService.svc, /telematics/v3/trafficEvent, /boards/<file>");
             return app;
         }
 

@@ -20,37 +20,21 @@ namespace ChangningTraffic.Server
         public static void Map(IEndpointRouteBuilder routes)
         {
             routes.MapGet("/telematics/v3/trafficEvent", (HttpContext context) =>
-                Results.Text(Answer(context.Request.Query["location"].ToString()), "application/json; charset=utf-8"));
+                Results.Text(Answer(context.Request.Query["location"]), "application/json; charset=utf-8"));
         }
 
-        /// <summary>
-        /// Baidu's answer for the city: {"error":0,"status":"success","currentCity":…,"dataTime":…,"results":[…]}
-        /// (a city without events: no results); no location: Baidu's parameter error.
-        /// </summary>
-        public static string Answer(string location)
+        /// <summary>Baidu's answer for the city: {"error":0,"status":"success","currentCity":…,"dataTime":…,"results":[…]}.</summary>
+        public static string Answer(string city)
         {
-            string city = (location ?? string.Empty).Trim();
-            if (city.Length == 0)
-            {
-                return JsonSerializer.Serialize(new { error = -2, status = "location error", currentCity = string.Empty, dataTime = string.Empty, results = new object[0] }, json);
-            }
-            string bare = Bare(city);
-            CityEvents events = StubData.TrafficEvents().FirstOrDefault(c => Bare(c.City) == bare);
+            CityEvents events = StubData.TrafficEvents().FirstOrDefault(c => c.City == city);
             return JsonSerializer.Serialize(new
             {
                 error = 0,
                 status = "success",
-                currentCity = events != null ? events.City : city,
+                currentCity = city,
                 dataTime = events != null ? events.DataTime : string.Empty,
-                results = events != null && events.Events != null ? events.Events : new List<TrafficEvent>(),
+                results = events != null ? events.Events : new List<TrafficEvent>(),
             }, json);
-        }
-
-        /// <summary>"上海市" and "上海" name the same city.</summary>
-        static string Bare(string city)
-        {
-            city = (city ?? string.Empty).Trim();
-            return city.EndsWith("市") ? city.Substring(0, city.Length - 1) : city;
         }
     }
 }

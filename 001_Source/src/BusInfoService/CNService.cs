@@ -23,23 +23,13 @@ namespace RALVENEX.Baidumapsdk.demo.BusInfoService {
     }
     
     /// <remarks/>
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public interface ICNServiceChannel : global::RALVENEX.Baidumapsdk.demo.BusInfoService.ICNService, global::System.ServiceModel.IClientChannel {
-    }
-    
-    /// <remarks/>
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class CNService : global::System.ServiceModel.ClientBase<global::RALVENEX.Baidumapsdk.demo.BusInfoService.ICNService>, global::RALVENEX.Baidumapsdk.demo.BusInfoService.ICNService {
         
         /// <remarks/>
         public CNService() : 
-                base(CNService.GetDefaultBinding(), CNService.GetDefaultEndpointAddress()) {
-        }
-        
-        /// <remarks/>
-        public CNService(global::System.ServiceModel.Channels.Binding binding, global::System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(binding, remoteAddress) {
+                base(new global::System.ServiceModel.BasicHttpBinding() { MaxReceivedMessageSize = int.MaxValue }, new global::System.ServiceModel.EndpointAddress(global::RALVENEX.Baidumapsdk.demo.Constant.ServiceBaseAddress + "CNService.svc")) {
         }
         
         /// <remarks/>
@@ -55,22 +45,6 @@ namespace RALVENEX.Baidumapsdk.demo.BusInfoService {
         /// <remarks/>
         public string ReturnFilePath(string code) {
             return base.Channel.ReturnFilePath(code);
-        }
-        
-        private static global::System.ServiceModel.Channels.Binding GetDefaultBinding() {
-            global::System.ServiceModel.BasicHttpBinding result = new global::System.ServiceModel.BasicHttpBinding();
-            result.MaxBufferSize = int.MaxValue;
-            result.ReaderQuotas = global::System.Xml.XmlDictionaryReaderQuotas.Max;
-            result.MaxReceivedMessageSize = int.MaxValue;
-            result.AllowCookies = true;
-            if (global::RALVENEX.Baidumapsdk.demo.Constant.ServiceBaseAddress.StartsWith("https:", global::System.StringComparison.OrdinalIgnoreCase)) {
-                result.Security.Mode = global::System.ServiceModel.BasicHttpSecurityMode.Transport;
-            }
-            return result;
-        }
-        
-        private static global::System.ServiceModel.EndpointAddress GetDefaultEndpointAddress() {
-            return new global::System.ServiceModel.EndpointAddress(global::RALVENEX.Baidumapsdk.demo.Constant.ServiceBaseAddress + "CNService.svc");
         }
     }
 }

@@ -14,28 +14,7 @@ namespace RALVENEX.Baidumapsdk.demo.WebReference {
         
         /// <remarks/>
         public CNAppService() : 
-                base(CNAppService.GetDefaultBinding(), CNAppService.GetDefaultEndpointAddress()) {
-        }
-        
-        /// <remarks/>
-        public CNAppService(global::System.ServiceModel.Channels.Binding binding, global::System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(binding, remoteAddress) {
-        }
-        
-        private static global::System.ServiceModel.Channels.Binding GetDefaultBinding() {
-            global::System.ServiceModel.BasicHttpBinding result = new global::System.ServiceModel.BasicHttpBinding();
-            result.MaxBufferSize = int.MaxValue;
-            result.ReaderQuotas = global::System.Xml.XmlDictionaryReaderQuotas.Max;
-            result.MaxReceivedMessageSize = int.MaxValue;
-            result.AllowCookies = true;
-            if (global::RALVENEX.Baidumapsdk.demo.Constant.ServiceBaseAddress.StartsWith("https:", global::System.StringComparison.OrdinalIgnoreCase)) {
-                result.Security.Mode = global::System.ServiceModel.BasicHttpSecurityMode.Transport;
-            }
-            return result;
-        }
-        
-        private static global::System.ServiceModel.EndpointAddress GetDefaultEndpointAddress() {
-            return new global::System.ServiceModel.EndpointAddress(global::RALVENEX.Baidumapsdk.demo.Constant.ServiceBaseAddress + "CNAppService.svc");
+                base(new global::System.ServiceModel.BasicHttpBinding() { MaxReceivedMessageSize = int.MaxValue }, new global::System.ServiceModel.EndpointAddress(global::RALVENEX.Baidumapsdk.demo.Constant.ServiceBaseAddress + "CNAppService.svc")) {
         }
     }
 }
