@@ -66,11 +66,12 @@ namespace Com.Baidu.Mapapi.Map
         /// <summary>No animation on this screen: the end status is applied at once.</summary>
         public void AnimateMapStatus(MapStatusUpdate update) => SetMapStatus(update);
 
-        /// <summary>Limits the zoom to the range between the two levels (within the SDK's 3–21) and clamps the current zoom.</summary>
+        /// <summary>Limits the zoom to min–max (within the SDK's 3–21) and clamps the current zoom; as the SDK, max below min is ignored.</summary>
         public void SetMaxAndMinZoomLevel(float max, float min)
         {
-            MaxZoomLevel = Math.Clamp(Math.Max(max, min), 3, 21);
-            MinZoomLevel = Math.Clamp(Math.Min(max, min), 3, 21);
+            if (max < min) return;
+            MaxZoomLevel = Math.Clamp(max, 3, 21);
+            MinZoomLevel = Math.Clamp(min, 3, 21);
             MapStatus = new MapStatus(MapStatus.Target, Math.Clamp(MapStatus.Zoom, MinZoomLevel, MaxZoomLevel));
         }
 

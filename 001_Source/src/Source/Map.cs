@@ -32,7 +32,7 @@ namespace RALVENEX.Baidumapsdk.demo
             MapStatus mMapStatus = new MapStatus.Builder().Target(center).Zoom(10).Build();
             MapStatusUpdate mMapStatusUpdate = MapStatusUpdateFactory.NewMapStatus(mMapStatus);
             mBaiduMap.SetMapStatus(mMapStatusUpdate);
-            mBaiduMap.SetMaxAndMinZoomLevel(7f, 12f);
+            mBaiduMap.SetMaxAndMinZoomLevel(12f, 7f);
             ImageView backbtn = FindViewById<ImageView>(Resource.Id.back_btn);
             backbtn.Click += new EventHandler(backbtn_Click);
         }
