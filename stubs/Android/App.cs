@@ -28,18 +28,13 @@ namespace Android.App
 
     public class Application : Context
     {
-        public Application() { }
         protected Application(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) { }
-
-        public override Context ApplicationContext => this;
 
         public virtual void OnCreate() { }
     }
 
     public class Activity : Context
     {
-        public Activity() { }
-
         // Kept by the device's activity manager (Device.Activities.cs).
         internal int state;                 // 0 new, 1 created, 2 started, 3 resumed, -1 destroyed
         internal bool finishing;
@@ -47,7 +42,6 @@ namespace Android.App
         internal readonly List<Activity> children = new List<Activity>();
         internal Activity shownChild;
         ContentFrame root;
-        LayoutInflater inflater;
 
         /// <summary>The window's content frame (android:id/content): what SetContentView fills.</summary>
         internal ContentFrame contentRoot => root ??= new ContentFrame(this);
@@ -55,9 +49,7 @@ namespace Android.App
         public string Title { get; set; }
         public Intent Intent { get; set; }
 
-        public override Context ApplicationContext => Device.Application;
-
-        public LayoutInflater LayoutInflater => inflater ??= new LayoutInflater(this);
+        public LayoutInflater LayoutInflater => new LayoutInflater(this);
 
         public virtual void SetContentView(int layoutResID)
         {
@@ -81,36 +73,30 @@ namespace Android.App
         protected internal virtual void OnStart() { }
         protected internal virtual void OnResume() { }
         protected internal virtual void OnPause() { }
-        protected internal virtual void OnStop() { }
         protected internal virtual void OnDestroy() { }
-        protected internal virtual void OnSaveInstanceState(Bundle outState) { }
-        protected internal virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
+        protected virtual void OnSaveInstanceState(Bundle outState) { }
+        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
 
         public virtual bool OnCreateOptionsMenu(IMenu menu) { return true; }
         public virtual bool OnOptionsItemSelected(IMenuItem item) { return false; }
-
-        public override string ToString() { return GetType().Name; }
     }
 
     /// <summary>An activity's content frame.</summary>
     internal sealed class ContentFrame : FrameLayout
     {
-        internal ContentFrame(Activity activity) : base(activity) { Activity = activity; }
-        internal Activity Activity { get; }
+        internal ContentFrame(Activity activity) : base(activity) { }
     }
 
     /// <summary>An activity group showing activities in tabs: its content has a TabHost @android:id/tabhost.</summary>
     public class TabActivity : Activity
     {
-        public TabHost TabHost => FindViewById(Android.Resource.Id.TabHost) as TabHost
-            ?? throw new InvalidOperationException("Your content must have a TabHost whose id attribute is 'android.R.id.tabhost'");
+        public TabHost TabHost => (TabHost)FindViewById(Android.Resource.Id.TabHost);
 
         // As Android's ActivityGroup: the shown tab's activity follows the group's resume and pause,
-        // all of them its stop and destroy.
-        protected internal override void OnResume() { base.OnResume(); if (shownChild != null) Device.MoveTo(shownChild, 3); }
-        protected internal override void OnPause() { base.OnPause(); if (shownChild != null) Device.MoveTo(shownChild, 2); }
-        protected internal override void OnStop() { base.OnStop(); foreach (var c in children.ToArray()) Device.MoveTo(c, 1); }
-        protected internal override void OnDestroy() { base.OnDestroy(); foreach (var c in children.ToArray()) Device.Destroy(c); }
+        // all of them its destroy.
+        protected internal override void OnResume() { base.OnResume(); if (shownChild != null) Device.Raise(shownChild, Device.Resumed); }
+        protected internal override void OnPause() { base.OnPause(); if (shownChild != null) Device.Pause(shownChild); }
+        protected internal override void OnDestroy() { base.OnDestroy(); foreach (var c in children) Device.Destroy(c); }
     }
 
     [Flags]
@@ -118,22 +104,21 @@ namespace Android.App
 
     public sealed class PendingIntent : Java.Lang.Object
     {
-        PendingIntent(Intent intent) { Intent = intent; }
-        internal Intent Intent { get; }
+        PendingIntent() { }
 
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            return new PendingIntent(intent);
+            return new PendingIntent();
         }
     }
 
-    /// <summary>A window over its activity; shown dialogs are kept by the device (Device.OpenDialog).</summary>
+    /// <summary>A window over its activity; shown dialogs are kept by the device (Device.Dialogs).</summary>
     public class Dialog : Java.Lang.Object
     {
         public Dialog(Context context)
         {
             Context = context;
-            Window = new Window(this);
+            Window = new Window(context);
         }
 
         public Context Context { get; }
@@ -144,11 +129,11 @@ namespace Android.App
 
         public void SetContentView(int layoutResID) { Window.SetContentView(layoutResID); }
 
-        public virtual void Show() { Device.ShowDialog(this); }
+        public virtual void Show() { if (!Device.Dialogs.Contains(this)) Device.Dialogs.Add(this); }
 
-        public virtual void Dismiss() { Device.DismissDialog(this); }
+        public virtual void Dismiss() { Device.Dialogs.Remove(this); }
 
-        /// <summary>What the dialog shows: its window content, else its own parts.</summary>
+        /// <summary>What the dialog shows: its window content, and an alert's view and buttons.</summary>
         internal virtual IEnumerable<View> Roots()
         {
             if (Window.Content != null) yield return Window.Content;
@@ -161,7 +146,7 @@ namespace Android.App
 
         internal string message;
         internal View view;
-        internal readonly SortedDictionary<int, Button> buttons = new SortedDictionary<int, Button>(Comparer<int>.Create((a, b) => b.CompareTo(a)));
+        internal readonly Dictionary<int, Button> buttons = new Dictionary<int, Button>();
 
         protected AlertDialog(Context context) : base(context) { }
 
@@ -179,24 +164,24 @@ namespace Android.App
         /// <summary>A tapped button runs its handler (sender: the dialog) and then dismisses the dialog.</summary>
         void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
         {
-            var button = new Button(Context) { Text = text };
-            button.tapAction = () =>
+            buttons[which] = new Button(Context)
             {
-                handler?.Invoke(this, new DialogClickEventArgs(which));
-                Dismiss();
+                Text = text,
+                tapAction = () =>
+                {
+                    handler(this, new DialogClickEventArgs(which));
+                    Dismiss();
+                },
             };
-            buttons[which] = button;
         }
 
-        public Button GetButton(int whichButton)
-        {
-            return buttons.TryGetValue(whichButton, out var b) ? b : null;
-        }
+        public Button GetButton(int whichButton) { return buttons[whichButton]; }
 
         internal override IEnumerable<View> Roots()
         {
-            if (Window.Content != null) return new[] { Window.Content };
-            return (view != null ? new[] { view } : new View[0]).Concat(buttons.Values);
+            var roots = base.Roots();
+            if (view != null) roots = roots.Append(view);
+            return roots.Concat(buttons.Values);
         }
 
         public class Builder : Java.Lang.Object
@@ -204,17 +189,12 @@ namespace Android.App
             readonly Context context;
             View view;
 
-            public Builder(Context context) : this(context, 0) { }
+            public Builder(Context context) { this.context = context; }
             public Builder(Context context, int theme) { this.context = context; }
 
             public Builder SetView(View view) { this.view = view; return this; }
 
-            public AlertDialog Create()
-            {
-                var dialog = new AlertDialog(context);
-                if (view != null) dialog.SetView(view);
-                return dialog;
-            }
+            public AlertDialog Create() { return new AlertDialog(context) { view = view }; }
 
             public AlertDialog Show()
             {
@@ -239,20 +219,13 @@ namespace Android.Support.V4.App
         internal FragmentManager() { }
 
         /// <summary>The fragment with that id, the last added first (as Android looks it up); null if none.</summary>
-        public Fragment FindFragmentById(int id)
-        {
-            for (int i = fragments.Count - 1; i >= 0; i--)
-                if (fragments[i].Id == id) return fragments[i];
-            return null;
-        }
-
-        internal void Add(Fragment fragment) { fragments.Add(fragment); }
+        public Fragment FindFragmentById(int id) { return fragments.LastOrDefault(f => f.Id == id); }
     }
 
     /// <summary>A fragment; layouts create it by reflection through its public parameterless constructor.</summary>
-    public partial class Fragment : Java.Lang.Object
+    public class Fragment : Java.Lang.Object
     {
-        public virtual int Id { get; set; }
+        public virtual int Id { get; internal set; }
 
         /// <summary>What the fragment shows, as text for the device's screen; null for nothing.</summary>
         public virtual string Describe() { return null; }

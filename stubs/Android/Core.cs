@@ -2,15 +2,11 @@
 // of the few Java.* types the app names (Java.IO.File, Java.Interop.Export), plus Android.Resource (the
 // platform's own resource ids). No JVM here: every "Java" object is a plain .NET object, JavaCast is a cast.
 using System;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace Java.Lang
 {
-    public partial class Object : Android.Runtime.IJavaObject
+    public class Object : Android.Runtime.IJavaObject
     {
-        public Object() { }
-        public Object(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) { }
         public IntPtr Handle => IntPtr.Zero;
         public void Dispose() { }
     }
@@ -21,14 +17,13 @@ namespace Java.Lang
     public sealed class String : Object, ICharSequence
     {
         readonly string value;
-        public String(string value) { this.value = value ?? ""; }
+        public String(string value) { this.value = value; }
         public override string ToString() { return value; }
     }
 
     /// <summary>java.lang.Exception; as in Mono.Android it is a .NET exception.</summary>
     public class Exception : System.Exception
     {
-        public Exception() { }
         public Exception(string message) : base(message) { }
     }
 }
@@ -37,24 +32,20 @@ namespace Java.IO
 {
     public class File : Java.Lang.Object
     {
-        public File(string path) { Path = path; }
-        public string Path { get; }
+        public File(string path) { }
     }
 }
 
 namespace Java.Interop
 {
-    /// <summary>Exports a method to Java (e.g. for android:onClick); here methods are found by reflection anyway.</summary>
+    /// <summary>Exports a method to Java; nothing to do here.</summary>
     [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
-    public sealed class ExportAttribute : Attribute
-    {
-        public ExportAttribute() { }
-    }
+    public sealed class ExportAttribute : Attribute { }
 }
 
 namespace Android.Runtime
 {
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
+    public enum JniHandleOwnership { DoNotTransfer = 0 }
 
     public interface IJavaObject : IDisposable
     {
@@ -69,21 +60,11 @@ namespace Android.Runtime
         }
     }
 
-    /// <summary>Lets the app's Resource class assign the ids of the libraries it uses (its UpdateIdValues), once.</summary>
+    /// <summary>Called by the app's Resource class: its ids are compile-time constants, and nothing reads the library
+    /// ids its UpdateIdValues would assign (IJavaObjectEx.cs), so there is nothing to do.</summary>
     public static class ResourceIdManager
     {
-        static bool done;
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void UpdateIdValues()
-        {
-            if (done) return;
-            done = true;
-            var app = Assembly.GetCallingAssembly();
-            foreach (var t in Android.Host.AppResources.SafeTypes(app))
-                if (t.Name == "Resource" && !t.IsNested)
-                    t.GetMethod("UpdateIdValues", BindingFlags.Public | BindingFlags.Static, Type.EmptyTypes)?.Invoke(null, null);
-        }
+        public static void UpdateIdValues() { }
     }
 }
 

@@ -1,63 +1,46 @@
 // Stand-in of the phone's activity manager and window manager: the app's start, the back stack and
-// activity lifecycle, activities inside tabs, shown dialogs, and the system services.
+// activity lifecycle, activities inside tabs, and shown dialogs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Android.App;
 using Android.Content;
-using Android.Locations;
-using Android.Net;
 using Android.Runtime;
 
 namespace Android.Host
 {
     public static partial class Device
     {
-        const int Created = 1, Started = 2, Resumed = 3, Destroyed = -1;
+        internal const int Created = 1, Started = 2, Resumed = 3, Destroyed = -1;
 
         static readonly List<Activity> backStack = new List<Activity>();
-        static readonly List<Dialog> shownDialogs = new List<Dialog>();
-        static Application application;
+
+        /// <summary>Dialogs shown and not dismissed, in the order shown.</summary>
+        internal static readonly List<Dialog> Dialogs = new List<Dialog>();
 
         /// <summary>The started app's assembly (set by Start).</summary>
-        internal static Assembly App { get; private set; }
+        static Assembly App;
 
-        /// <summary>Location updates the app asked for: provider, minimum time (ms) and distance (m), the intent to send.</summary>
-        internal static readonly List<(string provider, long minTime, float minDistance, PendingIntent intent)> LocationRequests
-            = new List<(string, long, float, PendingIntent)>();
-
-        /// <summary>The application object (a plain Application until Start creates the app's own).</summary>
-        internal static Application Application => application ??= new Application();
+        /// <summary>The app's [Application] object (set by Start).</summary>
+        internal static Application Application { get; private set; }
 
         /// <summary>The activity on top of the back stack, or null.</summary>
-        public static Activity Current => backStack.Count == 0 ? null : backStack[backStack.Count - 1];
+        public static Activity Current => backStack.LastOrDefault();
 
-        public static IReadOnlyList<Activity> BackStack => backStack.ToArray();
-
-        /// <summary>The topmost shown dialog of what is on screen (the current activity and its shown tab), or null.</summary>
-        public static Dialog OpenDialog => shownDialogs.LastOrDefault(OnScreen);
-
-        static bool OnScreen(Dialog d)
-        {
-            if (!(d.Context is Activity owner)) return true;
-            var current = Current;
-            return current != null && (owner == current || owner == current.shownChild);
-        }
+        /// <summary>The topmost dialog of what is on screen (the current activity and its shown tab), or null.</summary>
+        static Dialog OpenDialog => Dialogs.LastOrDefault(d => Current != null && (d.Context == Current || d.Context == Current.shownChild));
 
         /// <summary>A fresh phone: no activity, dialog, queued work, receiver or toast; GPS on at the default fix; network on.</summary>
         public static void Reset()
         {
             backStack.Clear();
-            shownDialogs.Clear();
+            Dialogs.Clear();
             queue.Clear();
-            receivers.Clear();
+            Receivers.Clear();
             Toasts.Clear();
             toastsSeen = 0;
-            menus.Clear();
-            LocationRequests.Clear();
-            Android.Util.Log.Lines.Clear();
-            application = null;
+            Application = null;
             GpsOn = true;
             GpsLatitude = DefaultLatitude;
             GpsLongitude = DefaultLongitude;
@@ -70,92 +53,42 @@ namespace Android.Host
         /// </summary>
         public static void Start(Assembly app)
         {
-            App = app ?? throw new ArgumentNullException(nameof(app));
-            var types = AppResources.SafeTypes(app).Where(t => t.IsClass && !t.IsAbstract).ToArray();
-            var appType = types.FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.IsDefined(typeof(ApplicationAttribute), false));
-            application = appType == null ? new Application()
-                : (Application)Activator.CreateInstance(appType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
-                    new object[] { IntPtr.Zero, JniHandleOwnership.DoNotTransfer }, null);
-            application.OnCreate();
-            var launcher = types.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
-                ?? throw new InvalidOperationException("No Activity of " + app.GetName().Name + " is marked [Activity(MainLauncher = true)]");
-            Launch(new Intent(application, launcher));
+            App = app;
+            AppResources.Current = new AppResources(app);
+            var types = app.GetTypes();
+            var appType = types.First(t => t.IsDefined(typeof(ApplicationAttribute), false));
+            Application = (Application)Activator.CreateInstance(appType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            Application.OnCreate();
+            Launch(new Intent(Application, types.First(t => typeof(Activity).IsAssignableFrom(t)
+                && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)));
             RunQueue();
         }
 
         /// <summary>The "start" command: the app's activity of that simple name, with string extras; runs the queue.</summary>
-        public static Activity StartActivity(string activityTypeName, IDictionary<string, string> extras)
+        public static void StartActivity(string activityTypeName, IDictionary<string, string> extras)
         {
-            var type = ActivityType(activityTypeName) ?? throw new ArgumentException("No activity named " + activityTypeName);
-            var intent = new Intent((Context)Current ?? Application, type);
-            if (extras != null)
-                foreach (var e in extras) intent.PutExtra(e.Key, e.Value);
-            var activity = Launch(intent);
+            var intent = new Intent(Application, App.GetTypes().First(t => t.Name == activityTypeName && typeof(Activity).IsAssignableFrom(t)));
+            foreach (var e in extras) intent.PutExtra(e.Key, e.Value);
+            Launch(intent);
             RunQueue();
-            return activity;
         }
 
-        static Type ActivityType(string name)
-        {
-            var assemblies = App != null ? new[] { App }
-                : AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a != typeof(Device).Assembly);
-            return assemblies.SelectMany(AppResources.SafeTypes)
-                .FirstOrDefault(t => t.Name == name && typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract);
-        }
-
-        internal static Java.Lang.Object GetSystemService(string name)
-        {
-            switch (name)
-            {
-                case Context.ConnectivityService: return new ConnectivityManager();
-                case Context.LocationService: return new LocationManager();
-                default: return null;
-            }
-        }
-
-        /// <summary>Context.StartActivity: an explicit intent's activity starts once the current call has returned.</summary>
-        internal static void RequestStart(Context from, Intent intent)
-        {
-            if (intent.Component == null || !typeof(Activity).IsAssignableFrom(intent.Component) || intent.Component.IsAbstract)
-                throw new InvalidOperationException("android.content.ActivityNotFoundException: No Activity found to handle " + intent);
-            Post(() => Launch(intent));
-        }
-
-        /// <summary>The activity's title: its [Activity] Label (an @string/ label from the string resources);
-        /// without one the application's label (@string/app_name), as Android does.</summary>
-        static string LabelOf(Type type)
-        {
-            var label = type.GetCustomAttribute<ActivityAttribute>()?.Label;
-            var resources = AppResources.OfAssembly(type.Assembly);
-            return label != null ? resources.Text(label) : resources.HasString("app_name") ? resources.GetString("app_name") : type.Name;
-        }
-
-        /// <summary>Creates the intent's activity and brings it to the front: the one below is paused, then stopped.</summary>
-        static Activity Launch(Intent intent)
+        /// <summary>Creates the intent's activity and brings it to the front: the one below is paused.</summary>
+        internal static void Launch(Intent intent)
         {
             var activity = Create(intent);
-            var previous = Current;
-            if (previous != null) MoveTo(previous, Started);
+            if (Current != null) Pause(Current);
             backStack.Add(activity);
-            try
-            {
-                MoveTo(activity, Resumed);
-            }
-            catch
-            {
-                backStack.Remove(activity);
-                if (previous != null) MoveTo(previous, Resumed);
-                throw;
-            }
-            if (previous != null) MoveTo(previous, Created);
-            return activity;
+            Raise(activity, Resumed);
         }
 
+        /// <summary>The activity of an explicit intent, titled by its [Activity] Label (an @string/ label from the
+        /// string resources); without one the application's label (@string/app_name), as Android does.</summary>
         static Activity Create(Intent intent)
         {
-            var activity = (Activity)Activator.CreateInstance(intent.Component, true);
+            var activity = (Activity)Activator.CreateInstance(intent.Component);
             activity.Intent = intent;
-            activity.Title = LabelOf(intent.Component);
+            activity.Title = AppResources.Current.Text(intent.Component.GetCustomAttribute<ActivityAttribute>()?.Label ?? "@string/app_name");
             return activity;
         }
 
@@ -165,7 +98,7 @@ namespace Android.Host
         /// </summary>
         internal static Activity ShowTab(Activity owner, Activity previous, Activity shown, Intent intent)
         {
-            if (previous != null && owner.state == Resumed) MoveTo(previous, Started);
+            if (previous != null) Pause(previous);
             if (shown == null)
             {
                 shown = Create(intent);
@@ -173,57 +106,49 @@ namespace Android.Host
                 owner.children.Add(shown);
             }
             owner.shownChild = shown;
-            MoveTo(shown, Math.Max(Created, owner.state));
+            Raise(shown, owner.state);
             return shown;
         }
 
-        /// <summary>Runs the lifecycle calls that take the activity to a state: 1 created, 2 started, 3 resumed.</summary>
-        internal static void MoveTo(Activity a, int target)
+        /// <summary>Runs the lifecycle calls that take the activity up to a state: 1 created, 2 started, 3 resumed.</summary>
+        internal static void Raise(Activity a, int target)
         {
-            while (a.state >= 0 && a.state < target)
+            while (a.state < target)
             {
                 a.state++;
                 if (a.state == Created) a.OnCreate(null);
                 else if (a.state == Started) a.OnStart();
                 else a.OnResume();
             }
-            while (a.state > target && a.state > Created)
-            {
-                a.state--;
-                if (a.state == Started) a.OnPause();
-                else a.OnStop();
-            }
+        }
+
+        internal static void Pause(Activity a)
+        {
+            if (a.state != Resumed) return;
+            a.state = Started;
+            a.OnPause();
         }
 
         internal static void Destroy(Activity a)
         {
-            if (a.state < 0) return;
-            MoveTo(a, Created);
             a.state = Destroyed;
             a.OnDestroy();
-            shownDialogs.RemoveAll(d => d.Context == a);
-            ForgetReceivers(a);
-            menus.Remove(a);
         }
 
-        /// <summary>Activity.Finish: it closes once the current call has returned; inside a tab, its TabActivity closes.</summary>
+        /// <summary>Activity.Finish: it closes once the current call has returned and the one below resumes;
+        /// inside a tab, its TabActivity closes.</summary>
         internal static void Finish(Activity a)
         {
             if (a.parent != null) { Finish(a.parent); return; }
-            if (a.finishing || a.state < 0) return;
+            if (a.finishing) return;
             a.finishing = true;
-            Post(() => Remove(a));
-        }
-
-        static void Remove(Activity a)
-        {
-            int i = backStack.IndexOf(a);
-            if (i < 0) return;
-            bool top = i == backStack.Count - 1;
-            MoveTo(a, Started);
-            backStack.RemoveAt(i);
-            if (top && Current != null) MoveTo(Current, Resumed);
-            Destroy(a);
+            Post(() =>
+            {
+                Pause(a);
+                backStack.Remove(a);
+                if (Current != null) Raise(Current, Resumed);
+                Destroy(a);
+            });
         }
 
         /// <summary>The back key: an open dialog is dismissed, else the current activity finishes; runs the queue.</summary>
@@ -234,12 +159,5 @@ namespace Android.Host
             else if (Current != null) Finish(Current);
             RunQueue();
         }
-
-        internal static void ShowDialog(Dialog d)
-        {
-            if (!shownDialogs.Contains(d)) shownDialogs.Add(d);
-        }
-
-        internal static void DismissDialog(Dialog d) { shownDialogs.Remove(d); }
     }
 }

@@ -1,7 +1,9 @@
-// Stand-in of the phone itself: device state (GPS fix, network), the main-thread queue and the toast log.
-// The activity manager lives beside it (Device.Activities.cs), and the screen and touch (Device.Screen.cs).
+// Stand-in of the phone itself: device state (GPS fix, network), the main-thread queue, the registered
+// broadcast receivers and the toast log. The activity manager lives beside it (Device.Activities.cs), and
+// the screen and touch (Device.Screen.cs).
 using System;
 using System.Collections.Generic;
+using Android.Content;
 
 namespace Android.Host
 {
@@ -15,7 +17,11 @@ namespace Android.Host
         public static bool NetworkConnected = true;
 
         /// <summary>Every toast shown, in order.</summary>
-        public static readonly List<string> Toasts = new List<string>();
+        internal static readonly List<string> Toasts = new List<string>();
+
+        /// <summary>The receivers registered through Context.RegisterReceiver.</summary>
+        internal static readonly List<(Context context, BroadcastReceiver receiver, IntentFilter filter)> Receivers
+            = new List<(Context, BroadcastReceiver, IntentFilter)>();
 
         static readonly Queue<Action> queue = new Queue<Action>();
 

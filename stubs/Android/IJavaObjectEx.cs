@@ -2,9 +2,9 @@
 // referenced): only its Resource.String.library_name, which the app's Resource.UpdateIdValues assigns.
 namespace IJavaObjectEx
 {
-    public partial class Resource
+    public class Resource
     {
-        public partial class String
+        public class String
         {
             public static int library_name;
         }

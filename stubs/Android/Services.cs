@@ -5,44 +5,35 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using Android.Host;
 
 namespace Android.OS
 {
+    /// <summary>An intent's extras: strings by key.</summary>
     public sealed class Bundle : Java.Lang.Object
     {
-        readonly Dictionary<string, object> map;
-        public Bundle() { map = new Dictionary<string, object>(); }
-        public Bundle(Bundle b) { map = new Dictionary<string, object>(b.map); }
+        readonly Dictionary<string, string> map = new Dictionary<string, string>();
 
-        internal void Put(string key, object value) { map[key] = value; }
-        internal object GetRaw(string key) { return key != null && map.TryGetValue(key, out var v) ? v : null; }
+        internal void Put(string key, string value) { map[key] = value; }
+        internal string GetString(string key) { return map.GetValueOrDefault(key); }
 
-        /// <summary>The value under key as a Java object (a string comes back as Java.Lang.String), or null.</summary>
+        /// <summary>The value under key as a Java object, or null.</summary>
         public Java.Lang.Object Get(string key)
         {
-            var v = GetRaw(key);
-            return v is string s ? new Java.Lang.String(s) : v as Java.Lang.Object;
+            return map.TryGetValue(key, out var v) ? new Java.Lang.String(v) : null;
         }
     }
 }
 
 namespace Android.Util
 {
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+    public enum ComplexUnitType { Px = 0, Sp = 2, Pt = 3 }
 
     public static class Log
     {
-        /// <summary>Logcat: what the app logs, in order.</summary>
-        internal static readonly List<string> Lines = new List<string>();
-
-        public static int Debug(string tag, string msg)
-        {
-            Lines.Add("D/" + tag + ": " + msg);
-            return 0;
-        }
+        /// <summary>Logcat; nobody reads it here.</summary>
+        public static int Debug(string tag, string msg) { return 0; }
     }
 }
 
@@ -50,16 +41,8 @@ namespace Android.Net
 {
     public class Uri : Java.Lang.Object
     {
-        readonly string text;
-        Uri(string text) { this.text = text; }
-
-        public static Uri FromFile(Java.IO.File file)
-        {
-            string path = file.Path;
-            return new Uri(path.StartsWith("file:", StringComparison.Ordinal) ? path : "file://" + path);
-        }
-
-        public override string ToString() { return text; }
+        Uri() { }
+        public static Uri FromFile(Java.IO.File file) { return new Uri(); }
     }
 
     public class ConnectivityManager : Java.Lang.Object
@@ -82,11 +65,9 @@ namespace Android.Net
         /// <summary>NetworkInfo.State, a Java enum: one instance per value.</summary>
         public sealed class State : Java.Lang.Object
         {
-            readonly string name;
-            State(string name) { this.name = name; }
-            public static State Connected { get; } = new State("CONNECTED");
-            public static State Disconnected { get; } = new State("DISCONNECTED");
-            public override string ToString() { return name; }
+            State() { }
+            public static State Connected { get; } = new State();
+            public static State Disconnected { get; } = new State();
         }
     }
 }
@@ -96,9 +77,9 @@ namespace Android.Locations
     using Android.App;
     using Android.OS;
 
-    public enum Accuracy { NoRequirement = 0, Fine = 1, Low = 1, Coarse = 2, Medium = 2, High = 3 }
-    public enum Power { NoRequirement = 0, Low = 1, Medium = 2, High = 3 }
-    public enum Availability { OutOfService = 0, TemporarilyUnavailable = 1, Available = 2 }
+    public enum Accuracy { Fine = 1, Low = 1, Coarse = 2, Medium = 2 }
+    public enum Power { Low = 1 }
+    public enum Availability { }
 
     public class Criteria : Java.Lang.Object
     {
@@ -116,16 +97,14 @@ namespace Android.Locations
 
     public class Location : Java.Lang.Object
     {
-        public Location(string provider) { Provider = provider; }
-        public string Provider { get; }
+        internal Location() { }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
     }
 
     public class LocationProvider : Java.Lang.Object
     {
-        internal LocationProvider(string name) { Name = name; }
-        public string Name { get; }
+        internal LocationProvider() { }
     }
 
     public interface ILocationListener : Android.Runtime.IJavaObject
@@ -151,24 +130,17 @@ namespace Android.Locations
             return Device.GpsOn ? GpsProvider : NetworkProvider;
         }
 
-        public LocationProvider GetProvider(string name)
-        {
-            return name == GpsProvider || name == NetworkProvider ? new LocationProvider(name) : null;
-        }
+        public LocationProvider GetProvider(string name) { return new LocationProvider(); }
 
         /// <summary>The GPS fix while GPS is on; null otherwise and for "network".</summary>
         public Location GetLastKnownLocation(string provider)
         {
-            if (provider == null) throw new ArgumentException("invalid provider: null");
             if (provider != GpsProvider || !Device.GpsOn) return null;
-            return new Location(GpsProvider) { Latitude = Device.GpsLatitude, Longitude = Device.GpsLongitude };
+            return new Location { Latitude = Device.GpsLatitude, Longitude = Device.GpsLongitude };
         }
 
-        /// <summary>Recorded only: the phone does not move, so no update is ever sent.</summary>
-        public void RequestLocationUpdates(string provider, long minTime, float minDistance, PendingIntent intent)
-        {
-            Device.LocationRequests.Add((provider, minTime, minDistance, intent));
-        }
+        /// <summary>The phone does not move, so no update is ever sent.</summary>
+        public void RequestLocationUpdates(string provider, long minTime, float minDistance, PendingIntent intent) { }
     }
 }
 
@@ -186,14 +158,10 @@ namespace Android.Text
             public override string ToString() { return text; }
         }
 
-        /// <summary>The text of an HTML fragment: &lt;br&gt; becomes a line break, other tags go, entities are decoded (&amp;nbsp; is U+00A0);
-        /// white space in the source collapses to one space, as in HTML.</summary>
+        /// <summary>The text of an HTML fragment: tags go, entities are decoded (&amp;nbsp; is U+00A0).</summary>
         public static ISpanned FromHtml(string source)
         {
-            string s = Regex.Replace(source ?? "", @"\s+", " ");
-            s = Regex.Replace(s, @"<br\s*/?>", "\n", RegexOptions.IgnoreCase);
-            s = Regex.Replace(s, "<[^>]*>", "");
-            return new Spanned(WebUtility.HtmlDecode(s));
+            return new Spanned(WebUtility.HtmlDecode(Regex.Replace(source, "<[^>]*>", "")));
         }
     }
 }

@@ -13,26 +13,24 @@ namespace Android.Views
 {
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
-    public enum LayoutDirection { Ltr = 0, Rtl = 1, Inherit = 2, Locale = 3 }
+    public enum LayoutDirection { Ltr = 0 }
 
-    public partial class View : Java.Lang.Object
+    public class View : Java.Lang.Object
     {
         internal const int NoId = -1;
 
-        public View(Context context) { Context = context; Id = NoId; }
+        public View(Context context) { Context = context; }
 
         public Context Context { get; }
-        public virtual int Id { get; set; }
+        public virtual int Id { get; set; } = NoId;
         public virtual ViewStates Visibility { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public LayoutDirection LayoutDirection { get; set; }
 
         internal ViewGroup parent;
-        /// <summary>The id's name from the layout, kept when the app's Resource.Id has no such id.</summary>
-        internal string idName;
         /// <summary>What the screen shows as background: a drawable's name, a bitmap or a colour.</summary>
         internal string background;
-        /// <summary>A tap handled by the system itself (tab indicator, dialog button, android:onClick).</summary>
+        /// <summary>A tap handled by the system itself (tab indicator, dialog button).</summary>
         internal Action tapAction;
 
         public interface IOnClickListener : Android.Runtime.IJavaObject
@@ -41,46 +39,27 @@ namespace Android.Views
         }
 
         IOnClickListener clickListener;
-        EventHandler click;
 
-        /// <summary>As in Mono.Android, the event is an OnClickListener: SetOnClickListener replaces it.</summary>
-        public event EventHandler Click
-        {
-            add
-            {
-                click += value;
-                if (!(clickListener is ClickForwarder)) clickListener = new ClickForwarder(this);
-            }
-            remove { click -= value; }
-        }
-
-        sealed class ClickForwarder : Java.Lang.Object, IOnClickListener
-        {
-            readonly View view;
-            public ClickForwarder(View view) { this.view = view; }
-            public void OnClick(View v) { view.click?.Invoke(view, EventArgs.Empty); }
-        }
+        public event EventHandler Click;
 
         public void SetOnClickListener(IOnClickListener l) { clickListener = l; }
 
         /// <summary>Whether a tap on this view is handled here (else it goes to the parent).</summary>
-        internal virtual bool HandlesTap => clickListener != null || tapAction != null;
+        internal bool HandlesTap => Click != null || clickListener != null || tapAction != null;
 
-        internal virtual void PerformTap()
+        internal void PerformTap()
         {
-            if (tapAction != null) tapAction();
+            tapAction?.Invoke();
             clickListener?.OnClick(this);
+            Click?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>A resource id of 0 removes the background; a missing drawable throws Resources.NotFoundException.</summary>
-        public void SetBackgroundResource(int resid)
-        {
-            background = resid == 0 ? null : AppResources.Of(Context).LoadDrawable(resid).Describe();
-        }
+        /// <summary>A missing drawable throws Resources.NotFoundException.</summary>
+        public void SetBackgroundResource(int resid) { background = AppResources.Current.LoadDrawable(resid).Name; }
 
         public void SetBackgroundColor(Color color) { background = color.ToString(); }
 
-        public void SetBackgroundDrawable(Drawable d) { background = d?.Describe(); }
+        public void SetBackgroundDrawable(Drawable d) { background = d?.Name; }
 
         public void SetPadding(int left, int top, int right, int bottom) { }
         public void RefreshDrawableState() { }
@@ -89,7 +68,7 @@ namespace Android.Views
         /// <summary>This view or the first descendant (depth-first) with that id; null for none.</summary>
         public View FindViewById(int id)
         {
-            return id == NoId ? null : Traverse().FirstOrDefault(v => v.Id == id);
+            return Traverse().FirstOrDefault(v => v.Id == id);
         }
 
         public T FindViewById<T>(int id) where T : View
@@ -100,16 +79,13 @@ namespace Android.Views
         /// <summary>The views inside this one, as laid out now.</summary>
         internal virtual IEnumerable<View> ChildViews => Enumerable.Empty<View>();
 
-        internal IEnumerable<View> Traverse()
+        IEnumerable<View> Traverse()
         {
-            yield return this;
-            foreach (var c in ChildViews.ToArray())
-                foreach (var v in c.Traverse())
-                    yield return v;
+            return ChildViews.SelectMany(c => c.Traverse()).Prepend(this);
         }
     }
 
-    public abstract partial class ViewGroup : View
+    public abstract class ViewGroup : View
     {
         readonly List<View> children = new List<View>();
 
@@ -117,35 +93,23 @@ namespace Android.Views
 
         public virtual void AddView(View child)
         {
-            if (child.parent != null)
-                throw new InvalidOperationException("The specified child already has a parent. You must call removeView() on the child's parent first.");
             children.Add(child);
             child.parent = this;
         }
 
-        public virtual void RemoveAllViews()
-        {
-            foreach (var c in children) c.parent = null;
-            children.Clear();
-        }
+        public virtual void RemoveAllViews() { children.Clear(); }
 
-        internal void RemoveView(View child)
-        {
-            if (children.Remove(child)) child.parent = null;
-        }
+        internal void RemoveView(View child) { children.Remove(child); }
 
-        public View GetChildAt(int index)
-        {
-            return index >= 0 && index < children.Count ? children[index] : null;
-        }
+        public View GetChildAt(int index) { return children[index]; }
 
         internal override IEnumerable<View> ChildViews => children;
 
         public class LayoutParams : Java.Lang.Object
         {
             public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public int Width { get; set; }
-            public int Height { get; set; }
+            public int Width { get; }
+            public int Height { get; }
         }
     }
 
@@ -155,32 +119,27 @@ namespace Android.Views
         readonly Context context;
         internal LayoutInflater(Context context) { this.context = context; }
 
-        /// <summary>The layout's view tree; with a root it is added to the root, and the root is returned.</summary>
+        /// <summary>The layout's view tree (the app always passes no root).</summary>
         public View Inflate(int resource, ViewGroup root)
         {
-            var view = AppResources.Of(context).Inflate(resource, context);
-            if (root == null) return view;
-            root.AddView(view);
-            return root;
+            return AppResources.Current.Inflate(resource, context);
         }
     }
 
-    /// <summary>A dialog's window: its content replaces the dialog's own title, message and buttons.</summary>
+    /// <summary>A dialog's window: its content replaces the dialog's own parts.</summary>
     public class Window : Java.Lang.Object
     {
-        readonly Android.App.Dialog dialog;
-        internal Window(Android.App.Dialog dialog) { this.dialog = dialog; }
+        readonly Context context;
+        internal Window(Context context) { this.context = context; }
 
         internal View Content { get; private set; }
 
         public void SetContentView(int layoutResID)
         {
-            Content = new LayoutInflater(dialog.Context).Inflate(layoutResID, null);
+            Content = AppResources.Current.Inflate(layoutResID, context);
         }
 
-        public View FindViewById(int id) { return Content?.FindViewById(id); }
-
-        public T FindViewById<T>(int id) where T : View { return (T)FindViewById(id); }
+        public T FindViewById<T>(int id) where T : View { return (T)Content.FindViewById(id); }
     }
 
     public interface IMenu : Android.Runtime.IJavaObject
@@ -193,86 +152,49 @@ namespace Android.Views
     public interface IMenuItem : Android.Runtime.IJavaObject
     {
         int ItemId { get; }
-        int GroupId { get; }
-        string Title { get; }
         Java.Lang.ICharSequence TitleFormatted { get; }
         IMenuItem SetIcon(int iconRes);
     }
 
     public interface ISubMenu : IMenu
     {
-        IMenuItem Item { get; }
         ISubMenu SetIcon(int iconRes);
     }
 
-    /// <summary>The options menu the device builds for OnCreateOptionsMenu.</summary>
+    /// <summary>The options menu the device builds for OnCreateOptionsMenu: its items in the order added (icons and checkability are not shown).</summary>
     internal class Menu : Java.Lang.Object, IMenu
     {
-        internal readonly List<MenuItem> Items = new List<MenuItem>();
+        internal readonly List<IMenuItem> Items = new List<IMenuItem>();
 
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
-            var item = new MenuItem(groupId, itemId, order, title);
-            Insert(item);
+            var item = new MenuItem(itemId, title);
+            Items.Add(item);
             return item;
         }
 
+        /// <summary>A submenu's item is in the menu; the app adds nothing to the submenu itself.</summary>
         public ISubMenu AddSubMenu(int groupId, int itemId, int order, string title)
         {
-            var item = new MenuItem(groupId, itemId, order, title);
-            item.SubMenu = new SubMenu(item);
-            Insert(item);
-            return item.SubMenu;
+            Add(groupId, itemId, order, title);
+            return new SubMenu();
         }
 
-        void Insert(MenuItem item)
-        {
-            int i = Items.FindLastIndex(x => x.Order <= item.Order);
-            Items.Insert(i + 1, item);
-        }
-
-        public void SetGroupCheckable(int group, bool checkable, bool exclusive)
-        {
-            foreach (var item in Items.Where(x => x.GroupId == group)) item.Checkable = checkable;
-        }
-
-        internal MenuItem Find(int itemId)
-        {
-            foreach (var item in Items)
-            {
-                if (item.ItemId == itemId) return item;
-                var inner = item.SubMenu?.Find(itemId);
-                if (inner != null) return inner;
-            }
-            return null;
-        }
+        public void SetGroupCheckable(int group, bool checkable, bool exclusive) { }
     }
 
     internal sealed class SubMenu : Menu, ISubMenu
     {
-        public SubMenu(MenuItem item) { Item = item; }
-        public IMenuItem Item { get; }
-        public ISubMenu SetIcon(int iconRes) { Item.SetIcon(iconRes); return this; }
+        public ISubMenu SetIcon(int iconRes) { return this; }
     }
 
     internal sealed class MenuItem : Java.Lang.Object, IMenuItem
     {
-        public MenuItem(int groupId, int itemId, int order, string title)
-        {
-            GroupId = groupId; ItemId = itemId; Order = order; Title = title;
-        }
+        public MenuItem(int itemId, string title) { ItemId = itemId; TitleFormatted = new Java.Lang.String(title); }
 
-        public int GroupId { get; }
         public int ItemId { get; }
-        public int Order { get; }
-        public string Title { get; }
-        public Java.Lang.ICharSequence TitleFormatted => new Java.Lang.String(Title);
-        public int Icon { get; private set; }
-        public bool Checkable { get; set; }
-        public SubMenu SubMenu { get; set; }
+        public Java.Lang.ICharSequence TitleFormatted { get; }
 
-        public IMenuItem SetIcon(int iconRes) { Icon = iconRes; return this; }
-
-        public override string ToString() { return Title; }
+        public IMenuItem SetIcon(int iconRes) { return this; }
     }
 }

@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Android.Host;
@@ -19,11 +18,11 @@ namespace Android.Widget
 
         public TextView(Context context) : base(context) { }
 
-        public virtual string Text { get => text; set => text = value ?? ""; }
-        public float TextSize { get; set; } = 14;
+        public string Text { get => text; set => text = value ?? ""; }
+        public float TextSize { get; set; }
         internal Color? textColor;
 
-        public void SetText(Java.Lang.ICharSequence text, BufferType type) { Text = text?.ToString(); }
+        public void SetText(Java.Lang.ICharSequence text, BufferType type) { Text = text.ToString(); }
         public void SetText(string text, BufferType type) { Text = text; }
         public void SetTextColor(Color color) { textColor = color; }
         public void SetTextSize(ComplexUnitType unit, float size) { TextSize = size; }
@@ -46,49 +45,21 @@ namespace Android.Widget
         public Button(Context context) : base(context) { }
     }
 
-    public abstract class CompoundButton : Button
-    {
-        protected CompoundButton(Context context) : base(context) { }
-        internal bool isChecked;
-        internal override bool HandlesTap => true;
-        internal override void PerformTap() { Toggle(); base.PerformTap(); }
-        internal virtual void Toggle() { isChecked = !isChecked; }
-    }
-
-    public class RadioButton : CompoundButton
+    public class RadioButton : Button
     {
         public RadioButton(Context context) : base(context) { }
-
-        /// <summary>A radio button only checks itself; its group unchecks the others.</summary>
-        internal override void Toggle() { SetChecked(); }
-
-        internal void SetChecked()
-        {
-            if (parent is RadioGroup g)
-                foreach (var other in g.ChildViews.OfType<RadioButton>()) other.isChecked = false;
-            isChecked = true;
-        }
     }
 
     public class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
 
-        /// <summary>The image's drawable name; as on Android a missing one is logged, not thrown.</summary>
+        /// <summary>The image's drawable name.</summary>
         internal string image;
-        internal ScaleType scaleType;
 
-        public void SetImageResource(int resId)
-        {
-            try { image = AppResources.Of(Context).LoadDrawable(resId).Describe(); }
-            catch (Android.Content.Res.Resources.NotFoundException e)
-            {
-                image = null;
-                Log.Debug("ImageView", "Unable to find resource: " + resId + " " + e.Message);
-            }
-        }
+        public void SetImageResource(int resId) { image = AppResources.Current.LoadDrawable(resId).Name; }
 
-        public void SetScaleType(ScaleType scaleType) { this.scaleType = scaleType; }
+        public void SetScaleType(ScaleType scaleType) { }
         public void SetMaxWidth(int maxWidth) { }
         public void SetMaxHeight(int maxHeight) { }
 
@@ -116,11 +87,6 @@ namespace Android.Widget
         public FrameLayout(Context context) : base(context) { }
     }
 
-    public class ScrollView : FrameLayout
-    {
-        public ScrollView(Context context) : base(context) { }
-    }
-
     public class RadioGroup : LinearLayout
     {
         public RadioGroup(Context context) : base(context) { }
@@ -128,19 +94,14 @@ namespace Android.Widget
 
     // ---- lists and adapters ----
 
-    public interface IAdapter : Android.Runtime.IJavaObject
+    public interface IListAdapter : Android.Runtime.IJavaObject
     {
         int Count { get; }
-        Java.Lang.Object GetItem(int position);
-        long GetItemId(int position);
         View GetView(int position, View convertView, ViewGroup parent);
     }
 
-    public interface IListAdapter : IAdapter { }
-
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
     {
-        public BaseAdapter() { }
         public abstract int Count { get; }
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
@@ -149,12 +110,11 @@ namespace Android.Widget
 
     public abstract class BaseAdapter<T> : BaseAdapter
     {
-        public BaseAdapter() { }
         public abstract T this[int position] { get; }
         public override Java.Lang.Object GetItem(int position) { return this[position] as Java.Lang.Object; }
     }
 
-    /// <summary>Shows each object's ToString() in the given layout, whose root must be a TextView (as on Android).</summary>
+    /// <summary>Shows each object's ToString() in the given layout, whose root is a TextView.</summary>
     public class ArrayAdapter : BaseAdapter
     {
         readonly Context context;
@@ -174,10 +134,8 @@ namespace Android.Widget
 
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var view = convertView ?? new LayoutInflater(context).Inflate(resource, null);
-            if (!(view is TextView text))
-                throw new InvalidOperationException("ArrayAdapter requires the resource ID to be a TextView");
-            text.Text = objects[position]?.ToString();
+            var view = (TextView)(convertView ?? AppResources.Current.Inflate(resource, context));
+            view.Text = objects[position]?.ToString();
             return view;
         }
     }
@@ -188,24 +146,15 @@ namespace Android.Widget
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
 
-        internal abstract IAdapter RawAdapter { get; }
-
-        internal void PerformItemClick(View view, int position)
+        internal void PerformItemClick(int position)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, RawAdapter?.GetItemId(position) ?? position));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(position));
         }
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
-            {
-                Parent = parent; View = view; Position = position; Id = id;
-            }
-
-            public AdapterView Parent { get; }
-            public View View { get; }
+            internal ItemClickEventArgs(int position) { Position = position; }
             public int Position { get; }
-            public long Id { get; }
         }
     }
 
@@ -234,21 +183,17 @@ namespace Android.Widget
 
         public IListAdapter Adapter { get; set; }
 
-        internal override IAdapter RawAdapter => Adapter;
-
         /// <summary>The layout pass: the rows as the adapter gives them now.</summary>
-        internal IReadOnlyList<View> Rows()
+        internal List<View> Rows()
         {
             int count = Adapter?.Count ?? 0;
             if (rowsFrom != Adapter || rows.Count != count)
             {
-                foreach (var r in rows) r.parent = null;
                 rows.Clear();
                 rowsFrom = Adapter;
                 for (int i = 0; i < count; i++)
                 {
                     var row = Adapter.GetView(i, null, this);
-                    if (row == null) throw new InvalidOperationException("Adapter " + Adapter.GetType().Name + " gave no view for row " + i);
                     row.parent = this;
                     rows.Add(row);
                 }
@@ -279,41 +224,34 @@ namespace Android.Widget
 
         public event EventHandler<TabChangeEventArgs> TabChanged;
 
-        public TabWidget TabWidget => FindViewById(Android.Resource.Id.Tabs) as TabWidget;
-
-        internal int CurrentTab => current;
+        public TabWidget TabWidget => (TabWidget)FindViewById(Android.Resource.Id.Tabs);
 
         public TabSpec NewTabSpec(string tag) { return new TabSpec(tag); }
 
+        /// <summary>The indicator goes into the TabWidget; the first tab added is shown.</summary>
         public void AddTab(TabSpec tabSpec)
         {
-            var widget = TabWidget ?? throw new InvalidOperationException("Your TabHost must have a TabWidget whose id attribute is 'android.R.id.tabs'");
-            if (tabSpec.indicator == null) throw new ArgumentException("you must specify a way to create the tab indicator.");
-            if (tabSpec.content == null) throw new ArgumentException("you must specify a way to create the tab content");
-            widget.AddView(tabSpec.indicator);
+            TabWidget.AddView(tabSpec.indicator);
             int index = tabs.Count;
             tabs.Add(tabSpec);
             tabSpec.indicator.tapAction = () => SetCurrentTab(index);
             if (current == -1) SetCurrentTab(0);
         }
 
-        internal void SetCurrentTab(int index)
+        void SetCurrentTab(int index)
         {
-            if (index < 0 || index >= tabs.Count || index == current) return;
-            var content = FindViewById(Android.Resource.Id.TabContent) as FrameLayout
-                ?? throw new InvalidOperationException("Your TabHost must have a FrameLayout whose id attribute is 'android.R.id.tabcontent'");
-            var owner = Context as Android.App.Activity
-                ?? throw new InvalidOperationException("Did you forget to call 'public void setup(LocalActivityManager activityGroup)'?");
+            if (index == current) return;
+            var content = (FrameLayout)FindViewById(Android.Resource.Id.TabContent);
             var old = current >= 0 ? tabs[current] : null;
             current = index;
             var spec = tabs[index];
-            if (old?.activity != null) content.RemoveView(old.activity.contentRoot);
-            spec.activity = Device.ShowTab(owner, old?.activity, spec.activity, spec.content);
+            if (old != null) content.RemoveView(old.activity.contentRoot);
+            spec.activity = Device.ShowTab((Android.App.Activity)Context, old?.activity, spec.activity, spec.content);
             content.AddView(spec.activity.contentRoot);
             TabChanged?.Invoke(this, new TabChangeEventArgs(spec.Tag));
         }
 
-        internal bool IsCurrentIndicator(View v) { return current >= 0 && tabs[current].indicator == v; }
+        internal bool IsCurrentIndicator(View v) { return tabs[current].indicator == v; }
 
         public class TabSpec : Java.Lang.Object
         {
@@ -346,11 +284,7 @@ namespace Android.Widget
         readonly string text;
         Toast(string text) { this.text = text; }
 
-        public static Toast MakeText(Context context, string text, ToastLength duration)
-        {
-            if (context == null) throw new NullReferenceException("Toast.MakeText: context is null");
-            return new Toast(text ?? "");
-        }
+        public static Toast MakeText(Context context, string text, ToastLength duration) { return new Toast(text); }
 
         public void Show() { Device.Toasts.Add(text); }
     }

@@ -1,6 +1,6 @@
 // Stand-in of the Baidu Map SDK's Com.Baidu.Mapapi.Map as Xamarin binds it. The map is a renderer that is not
 // rebuilt: it keeps its status (centre, zoom, zoom limits), traffic layer, overlays, info window and listeners,
-// projects with Web Mercator, and offers the phone host device-facing members to print it and tap it.
+// projects linearly, and offers the phone host device-facing members to print it and tap it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,7 +16,6 @@ namespace Com.Baidu.Mapapi.Map
     /// <summary>The map fragment of &lt;fragment class="com.baidu.mapapi.map.SupportMapFragment"&gt;.</summary>
     public class SupportMapFragment : Android.Support.V4.App.Fragment
     {
-        public SupportMapFragment() { }
         public BaiduMap BaiduMap { get; } = new BaiduMap();
 
         /// <summary>Device-facing: the map as the phone shows it.</summary>
@@ -34,18 +33,18 @@ namespace Com.Baidu.Mapapi.Map
     {
         public interface IOnMarkerClickListener { bool OnMarkerClick(Marker marker); }
 
-        public interface IOnMapClickListener
-        {
-            void OnMapClick(LatLng point);
-            bool OnMapPoiClick(MapPoi poi);
-        }
+        public interface IOnMapClickListener { void OnMapClick(LatLng point); }
 
         /// <summary>Size of the map view in pixels (a phone screen).</summary>
         internal const int ViewWidth = 1080, ViewHeight = 1920;
 
+        /// <summary>Screen pixels per degree at a zoom level: at zoom 18 a pixel is about a metre (a degree about 111,319 m).</summary>
+        internal static double PixelsPerDegree(float zoom) => Math.Pow(2, zoom - 18) * 111319.49;
+
         readonly List<Overlay> overlays = new List<Overlay>();
         IOnMarkerClickListener markerClickListener;
         IOnMapClickListener mapClickListener;
+        InfoWindow infoWindow;
 
         internal BaiduMap() { }
 
@@ -56,158 +55,92 @@ namespace Com.Baidu.Mapapi.Map
         public bool TrafficEnabled { get; set; }
         public Projection Projection => new Projection(this);
 
-        public void SetMapStatus(MapStatusUpdate update)
-        {
-            if (update == null) return;
-            var next = update.Apply(this);
-            MapStatus = new MapStatus(next.Target, Math.Clamp(next.Zoom, MinZoomLevel, MaxZoomLevel));
-        }
+        public void SetMapStatus(MapStatusUpdate update) =>
+            MapStatus = new MapStatus(update.target, Math.Clamp(update.zoom ?? MapStatus.Zoom, MinZoomLevel, MaxZoomLevel));
 
         /// <summary>No animation on this screen: the end status is applied at once.</summary>
         public void AnimateMapStatus(MapStatusUpdate update) => SetMapStatus(update);
 
-        /// <summary>Limits the zoom to min–max (within the SDK's 3–21) and clamps the current zoom; as the SDK, max below min is ignored.</summary>
+        /// <summary>Limits the zoom to min–max and clamps the current zoom.</summary>
         public void SetMaxAndMinZoomLevel(float max, float min)
         {
-            if (max < min) return;
-            MaxZoomLevel = Math.Clamp(max, 3, 21);
-            MinZoomLevel = Math.Clamp(min, 3, 21);
-            MapStatus = new MapStatus(MapStatus.Target, Math.Clamp(MapStatus.Zoom, MinZoomLevel, MaxZoomLevel));
+            MaxZoomLevel = max;
+            MinZoomLevel = min;
+            MapStatus = new MapStatus(MapStatus.Target, Math.Clamp(MapStatus.Zoom, min, max));
         }
 
         public Overlay AddOverlay(OverlayOptions options)
         {
-            if (options == null) throw new ArgumentNullException(nameof(options));
             var overlay = options.Create();
-            overlay.map = this;
             overlays.Add(overlay);
             return overlay;
         }
 
-        internal void Remove(Overlay overlay) => overlays.Remove(overlay);
-
         /// <summary>Removes every overlay and the info window.</summary>
         public void Clear()
         {
-            foreach (var overlay in overlays) overlay.map = null;
             overlays.Clear();
-            ShownInfoWindow = null;
+            infoWindow = null;
         }
 
-        public void ShowInfoWindow(InfoWindow infoWindow) => ShownInfoWindow = infoWindow;
-        public void HideInfoWindow() => ShownInfoWindow = null;
+        public void ShowInfoWindow(InfoWindow infoWindow) => this.infoWindow = infoWindow;
+        public void HideInfoWindow() => infoWindow = null;
         public void SetOnMarkerClickListener(IOnMarkerClickListener listener) => markerClickListener = listener;
         public void SetOnMapClickListener(IOnMapClickListener listener) => mapClickListener = listener;
 
         // ---- Device-facing (the phone host and tests; not part of the SDK) ----
 
-        /// <summary>The overlays on the map, in the order they were added.</summary>
-        public IReadOnlyList<Overlay> Overlays => overlays.ToArray();
-
-        /// <summary>The markers on the map; TapMarker's index counts in this list.</summary>
+        /// <summary>The markers on the map, in the order they were added; TapMarker's index counts in this list.</summary>
         public IReadOnlyList<Marker> Markers => overlays.OfType<Marker>().ToArray();
 
-        /// <summary>The info window shown, or null.</summary>
-        public InfoWindow ShownInfoWindow { get; private set; }
-
         /// <summary>Taps the marker at index (among the markers on the map): the marker-click listener gets it.</summary>
-        public void TapMarker(int index)
-        {
-            var markers = Markers;
-            if (index < 0 || index >= markers.Count)
-                throw new ArgumentOutOfRangeException(nameof(index), $"no marker {index}: the map has {markers.Count} marker(s)");
-            markerClickListener?.OnMarkerClick(markers[index]);
-        }
+        public void TapMarker(int index) => markerClickListener?.OnMarkerClick(Markers[index]);
 
-        /// <summary>Taps the info window shown: its click listener (if any) is called.</summary>
-        public void TapInfoWindow()
-        {
-            var window = ShownInfoWindow ?? throw new InvalidOperationException("no info window is shown");
-            window.listener?.OnInfoWindowClick();
-        }
+        /// <summary>Taps the info window shown, if any: its click listener (if any) is called.</summary>
+        public void TapInfoWindow() => infoWindow?.listener?.OnInfoWindowClick();
 
         /// <summary>Taps the map at its centre: the map-click listener gets the point.</summary>
-        public void TapMap()
-        {
-            var centre = MapStatus.Target;
-            mapClickListener?.OnMapClick(new LatLng(centre.Latitude, centre.Longitude));
-        }
+        public void TapMap() => mapClickListener?.OnMapClick(MapStatus.Target);
 
         /// <summary>The map as the phone shows it: status and traffic, markers, routes, the info window.</summary>
-        public string Describe()
+        internal string Describe()
         {
             var text = new StringBuilder();
             text.Append($"map centre {Num(MapStatus.Target.Latitude)},{Num(MapStatus.Target.Longitude)} zoom {Num(MapStatus.Zoom)} traffic {(TrafficEnabled ? "on" : "off")}");
             int index = 0;
             foreach (var marker in overlays.OfType<Marker>())
-                text.Append($"\nmarker {index++} {marker.Icon?.Name ?? "none"} \"{OneLine(marker.Title)}\"");
+                text.Append($"\nmarker {index++} {marker.Icon.Name} \"{OneLine(marker.Title)}\"");
             foreach (var line in overlays.OfType<Polyline>())
                 text.Append($"\nroute {line.Points.Count} points");
-            if (ShownInfoWindow != null)
-                text.Append("\ninfo window: ").Append(ViewText(ShownInfoWindow.View));
+            if (infoWindow != null)
+                text.Append("\ninfo window: ").Append(OneLine((infoWindow.view as Android.Widget.TextView)?.Text));
             return text.ToString();
         }
 
         static string Num(double value) => value.ToString("0.######", CultureInfo.InvariantCulture);
 
         /// <summary>Line breaks inside a text are shown as \n so each item keeps one line.</summary>
-        static string OneLine(string text) => (text ?? "").Replace("\r", "").Replace("\n", "\\n");
-
-        static string ViewText(View view)
-        {
-            switch (view)
-            {
-                case null: return "";
-                case Android.Widget.TextView text: return OneLine(text.Text);
-                case Android.Widget.ImageView _: return "image";
-                default: return view.GetType().Name;
-            }
-        }
+        static string OneLine(string text) => (text ?? "").Replace("\n", "\\n");
     }
 
-    /// <summary>Web Mercator metres, as the SDK's projection works in; at zoom 18 one pixel is one metre.</summary>
-    static class Mercator
-    {
-        const double Radius = 6378137;
-        internal static double X(double longitude) => Radius * longitude * Math.PI / 180;
-        internal static double Y(double latitude) => Radius * Math.Log(Math.Tan(Math.PI / 4 + latitude * Math.PI / 360));
-        internal static double Longitude(double x) => x / Radius * 180 / Math.PI;
-        internal static double Latitude(double y) => (2 * Math.Atan(Math.Exp(y / Radius)) - Math.PI / 2) * 180 / Math.PI;
-        internal static double PixelsPerMetre(float zoom) => Math.Pow(2, zoom - 18);
-    }
-
-    /// <summary>A screen point that keeps the sub-pixel part of the projected position, so that a point projected
-    /// to the screen and back (moved by whole pixels or not) lands exactly where it should.</summary>
-    sealed class ScreenPoint : Point
-    {
-        internal double subX, subY;
-        internal ScreenPoint(int x, int y) : base(x, y) { }
-    }
-
-    /// <summary>Screen pixels of the map view around its centre, linear in Mercator metres at the current zoom.</summary>
+    /// <summary>Screen pixels of the map view around its centre, linear in latitude and longitude at the current zoom.</summary>
     public class Projection : Java.Lang.Object
     {
-        readonly BaiduMap map;
-        internal Projection(BaiduMap map) { this.map = map; }
+        readonly MapStatus status;
+        internal Projection(BaiduMap map) { status = map.MapStatus; }
 
         public Point ToScreenLocation(LatLng point)
         {
-            var status = map.MapStatus;
-            double scale = Mercator.PixelsPerMetre(status.Zoom);
-            double x = BaiduMap.ViewWidth / 2.0 + (Mercator.X(point.Longitude) - Mercator.X(status.Target.Longitude)) * scale;
-            double y = BaiduMap.ViewHeight / 2.0 - (Mercator.Y(point.Latitude) - Mercator.Y(status.Target.Latitude)) * scale;
-            double roundX = Math.Round(x), roundY = Math.Round(y);
-            return new ScreenPoint((int)roundX, (int)roundY) { subX = x - roundX, subY = y - roundY };
+            double scale = BaiduMap.PixelsPerDegree(status.Zoom);
+            return new Point((int)Math.Round(BaiduMap.ViewWidth / 2.0 + (point.Longitude - status.Target.Longitude) * scale),
+                             (int)Math.Round(BaiduMap.ViewHeight / 2.0 - (point.Latitude - status.Target.Latitude) * scale));
         }
 
         public LatLng FromScreenLocation(Point point)
         {
-            var status = map.MapStatus;
-            double scale = Mercator.PixelsPerMetre(status.Zoom);
-            var sub = point as ScreenPoint;
-            double x = Mercator.X(status.Target.Longitude) + (point.X + (sub?.subX ?? 0) - BaiduMap.ViewWidth / 2.0) / scale;
-            double y = Mercator.Y(status.Target.Latitude) - (point.Y + (sub?.subY ?? 0) - BaiduMap.ViewHeight / 2.0) / scale;
-            return new LatLng(Mercator.Latitude(y), Mercator.Longitude(x));
+            double scale = BaiduMap.PixelsPerDegree(status.Zoom);
+            return new LatLng(status.Target.Latitude - (point.Y - BaiduMap.ViewHeight / 2.0) / scale,
+                              status.Target.Longitude + (point.X - BaiduMap.ViewWidth / 2.0) / scale);
         }
     }
 
@@ -215,54 +148,42 @@ namespace Com.Baidu.Mapapi.Map
     {
         internal MapStatus(LatLng target, float zoom) { Target = target; Zoom = zoom; }
 
-        /// <summary>The centre; null in a built status that does not change it.</summary>
         public LatLng Target { get; }
-        /// <summary>The zoom level; NaN in a built status that does not change it.</summary>
         public float Zoom { get; }
 
         public class Builder : Java.Lang.Object
         {
             LatLng target;
-            float zoom = float.NaN;
+            float zoom;
 
-            public Builder Target(LatLng target)
-            {
-                this.target = target == null ? null : new LatLng(target.Latitude, target.Longitude);
-                return this;
-            }
-
+            public Builder Target(LatLng target) { this.target = target; return this; }
             public Builder Zoom(float zoom) { this.zoom = zoom; return this; }
             public MapStatus Build() => new MapStatus(target, zoom);
         }
     }
 
+    /// <summary>The new centre, and the new zoom (null: the zoom stays).</summary>
     public class MapStatusUpdate : Java.Lang.Object
     {
-        readonly Func<MapStatus, MapStatus> apply;
-        internal MapStatusUpdate(Func<MapStatus, MapStatus> apply) { this.apply = apply; }
-        internal MapStatus Apply(BaiduMap map) => apply(map.MapStatus);
+        internal readonly LatLng target;
+        internal readonly float? zoom;
+        internal MapStatusUpdate(LatLng target, float? zoom) { this.target = target; this.zoom = zoom; }
     }
 
     public class MapStatusUpdateFactory : Java.Lang.Object
     {
-        /// <summary>Changes what the status sets (centre, zoom) and keeps the rest.</summary>
-        public static MapStatusUpdate NewMapStatus(MapStatus status) =>
-            new MapStatusUpdate(current => new MapStatus(status.Target ?? current.Target, float.IsNaN(status.Zoom) ? current.Zoom : status.Zoom));
+        public static MapStatusUpdate NewMapStatus(MapStatus status) => new MapStatusUpdate(status.Target, status.Zoom);
 
-        public static MapStatusUpdate NewLatLng(LatLng target) =>
-            new MapStatusUpdate(current => new MapStatus(new LatLng(target.Latitude, target.Longitude), current.Zoom));
+        public static MapStatusUpdate NewLatLng(LatLng target) => new MapStatusUpdate(target, null);
 
         /// <summary>Centres on the bounds at the largest whole zoom that shows them all in the map view.</summary>
-        public static MapStatusUpdate NewLatLngBounds(LatLngBounds bounds) =>
-            new MapStatusUpdate(current =>
-            {
-                double width = Mercator.X(bounds.Northeast.Longitude) - Mercator.X(bounds.Southwest.Longitude);
-                double height = Mercator.Y(bounds.Northeast.Latitude) - Mercator.Y(bounds.Southwest.Latitude);
-                float zoom = current.Zoom;
-                if (width > 0 || height > 0)
-                    zoom = (float)Math.Floor(18 - Math.Log2(Math.Max(width / BaiduMap.ViewWidth, height / BaiduMap.ViewHeight)));
-                return new MapStatus(bounds.Center, zoom);
-            });
+        public static MapStatusUpdate NewLatLngBounds(LatLngBounds bounds)
+        {
+            LatLng ne = bounds.Northeast, sw = bounds.Southwest;
+            double fit = Math.Min(BaiduMap.ViewWidth / (ne.Longitude - sw.Longitude), BaiduMap.ViewHeight / (ne.Latitude - sw.Latitude));
+            return new MapStatusUpdate(new LatLng((ne.Latitude + sw.Latitude) / 2, (ne.Longitude + sw.Longitude) / 2),
+                (float)Math.Floor(18 + Math.Log2(fit / BaiduMap.PixelsPerDegree(18))));
+        }
     }
 
     public class BitmapDescriptor : Java.Lang.Object
@@ -272,7 +193,7 @@ namespace Com.Baidu.Mapapi.Map
         internal BitmapDescriptor(int resourceId, string assetName) { this.resourceId = resourceId; this.assetName = assetName; }
 
         /// <summary>Device-facing: the picture's name (the drawable's resource name, or the asset's file name).</summary>
-        public string Name => assetName ?? Device.ResourceName("Drawable", resourceId) ?? resourceId.ToString(CultureInfo.InvariantCulture);
+        internal string Name => assetName ?? Device.ResourceName("Drawable", resourceId);
     }
 
     public class BitmapDescriptorFactory : Java.Lang.Object
@@ -281,29 +202,14 @@ namespace Com.Baidu.Mapapi.Map
         public static BitmapDescriptor FromAssetWithDpi(string assetName) => new BitmapDescriptor(0, assetName);
     }
 
-    public abstract class Overlay : Java.Lang.Object
-    {
-        internal BaiduMap map;
-
-        public void Remove()
-        {
-            map?.Remove(this);
-            map = null;
-        }
-    }
+    public abstract class Overlay : Java.Lang.Object { }
 
     public class Marker : Overlay
     {
-        LatLng position;
         internal Marker() { }
 
         /// <summary>The marker's own point: changing its Latitude/Longitude moves the marker.</summary>
-        public LatLng Position
-        {
-            get => position;
-            set => position = value == null ? throw new ArgumentNullException(nameof(value)) : new LatLng(value.Latitude, value.Longitude);
-        }
-
+        public LatLng Position { get; set; }
         public string Title { get; set; }
         public BitmapDescriptor Icon { get; set; }
     }
@@ -327,48 +233,29 @@ namespace Com.Baidu.Mapapi.Map
         public MarkerOptions InvokePosition(LatLng position) { this.position = position; return this; }
         public MarkerOptions InvokeIcon(BitmapDescriptor icon) { this.icon = icon; return this; }
 
-        internal override Overlay Create()
-        {
-            if (position == null) throw new ArgumentException("when you add marker, you must set the position");
-            if (icon == null) throw new ArgumentException("when you add marker, you must set the icon");
-            return new Marker { Position = position, Icon = icon };
-        }
+        internal override Overlay Create() => new Marker { Position = new LatLng(position.Latitude, position.Longitude), Icon = icon };
     }
 
     public class PolylineOptions : OverlayOptions
     {
-        List<LatLng> points;
+        IList<LatLng> points;
 
-        public PolylineOptions InvokePoints(IList<LatLng> points)
-        {
-            if (points == null || points.Count < 2) throw new ArgumentException("when you add polyline, you must at least supply 2 points");
-            this.points = points.Select(p => new LatLng(p.Latitude, p.Longitude)).ToList();
-            return this;
-        }
+        public PolylineOptions InvokePoints(IList<LatLng> points) { this.points = points; return this; }
 
-        internal override Overlay Create()
-        {
-            if (points == null) throw new ArgumentException("when you add polyline, you must set the points");
-            return new Polyline { Points = points.AsReadOnly() };
-        }
+        internal override Overlay Create() => new Polyline { Points = points };
     }
 
     public class InfoWindow : Java.Lang.Object
     {
         public interface IOnInfoWindowClickListener { void OnInfoWindowClick(); }
 
+        internal readonly View view;
         internal readonly IOnInfoWindowClickListener listener;
 
         public InfoWindow(View view, LatLng position, IOnInfoWindowClickListener listener)
         {
-            View = view;
-            Position = position == null ? null : new LatLng(position.Latitude, position.Longitude);
+            this.view = view;
             this.listener = listener;
         }
-
-        /// <summary>Device-facing: the view shown.</summary>
-        public View View { get; }
-        /// <summary>Device-facing: where it is shown.</summary>
-        public LatLng Position { get; }
     }
 }

@@ -17,10 +17,9 @@ namespace Com.Baidu.Mapapi.Model
         LatLngBounds(LatLng northeast, LatLng southwest) { Northeast = northeast; Southwest = southwest; }
         public LatLng Northeast { get; }
         public LatLng Southwest { get; }
-        public LatLng Center => new LatLng((Northeast.Latitude + Southwest.Latitude) / 2, (Northeast.Longitude + Southwest.Longitude) / 2);
 
         public bool Contains(LatLng point) =>
-            point != null && point.Latitude >= Southwest.Latitude && point.Latitude <= Northeast.Latitude
+            point.Latitude >= Southwest.Latitude && point.Latitude <= Northeast.Latitude
             && point.Longitude >= Southwest.Longitude && point.Longitude <= Northeast.Longitude;
 
         public class Builder : Java.Lang.Object
@@ -30,17 +29,12 @@ namespace Com.Baidu.Mapapi.Model
 
             public Builder Include(LatLng point)
             {
-                if (point == null) return this;
                 north = Math.Max(north, point.Latitude); south = Math.Min(south, point.Latitude);
                 east = Math.Max(east, point.Longitude); west = Math.Min(west, point.Longitude);
                 return this;
             }
 
-            public LatLngBounds Build()
-            {
-                if (double.IsInfinity(north)) throw new InvalidOperationException("LatLngBounds.Builder: no point included");
-                return new LatLngBounds(new LatLng(north, east), new LatLng(south, west));
-            }
+            public LatLngBounds Build() => new LatLngBounds(new LatLng(north, east), new LatLng(south, west));
         }
     }
 }

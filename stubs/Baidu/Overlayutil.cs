@@ -1,6 +1,5 @@
 // Replacement of Baidu's overlayutil sample code (com.baidu.mapapi.overlayutil), which apps copy into their own
 // source: OverlayManager, and the driving-route overlay under the app's spelling DrivingRouteOvelray.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Com.Baidu.Mapapi.Map;
@@ -9,48 +8,36 @@ using Com.Baidu.Mapapi.Search.Route;
 
 namespace Com.Baidu.Mapapi.Overlayutil
 {
-    /// <summary>Puts a group of overlays on the map, takes them off, and fits the map to them.</summary>
+    /// <summary>Puts a group of overlays on the map and fits the map to them.</summary>
     public abstract class OverlayManager : Java.Lang.Object, BaiduMap.IOnMarkerClickListener
     {
-        protected BaiduMap mBaiduMap;
-        protected readonly List<Overlay> mOverlayList = new List<Overlay>();
+        readonly BaiduMap map;
+        readonly List<Overlay> overlays = new List<Overlay>();
 
-        protected OverlayManager(BaiduMap baiduMap)
-        {
-            mBaiduMap = baiduMap ?? throw new ArgumentNullException(nameof(baiduMap));
-        }
+        protected OverlayManager(BaiduMap baiduMap) { map = baiduMap; }
 
         /// <summary>The overlays this manager draws.</summary>
         public abstract IList<OverlayOptions> GetOverlayOptions();
 
-        public abstract bool OnMarkerClick(Marker marker);
+        /// <summary>A tapped route marker needs nothing more; the tap is handled.</summary>
+        public bool OnMarkerClick(Marker marker) => true;
 
         public void AddToMap()
         {
-            RemoveFromMap();
             foreach (var options in GetOverlayOptions())
-                mOverlayList.Add(mBaiduMap.AddOverlay(options));
+                overlays.Add(map.AddOverlay(options));
         }
 
-        public void RemoveFromMap()
-        {
-            foreach (var overlay in mOverlayList) overlay.Remove();
-            mOverlayList.Clear();
-        }
-
-        /// <summary>Sets the map status so that all the overlays (markers and line points) are in view.</summary>
+        /// <summary>Sets the map status so that all the markers are in view.</summary>
         public void ZoomToSpan()
         {
-            var points = mOverlayList.OfType<Marker>().Select(m => m.Position)
-                .Concat(mOverlayList.OfType<Polyline>().SelectMany(l => l.Points)).ToList();
-            if (points.Count == 0) return;
             var builder = new LatLngBounds.Builder();
-            foreach (var point in points) builder.Include(point);
-            mBaiduMap.SetMapStatus(MapStatusUpdateFactory.NewLatLngBounds(builder.Build()));
+            foreach (var marker in overlays.OfType<Marker>()) builder.Include(marker.Position);
+            map.SetMapStatus(MapStatusUpdateFactory.NewLatLngBounds(builder.Build()));
         }
     }
 
-    /// <summary>Draws a driving route: start marker, end marker, and the route as one line.</summary>
+    /// <summary>Draws a driving route: start marker (Icon_start.png), end marker (Icon_end.png), and the route as one line.</summary>
     public class DrivingRouteOvelray : OverlayManager
     {
         DrivingRouteLine mRouteLine;
@@ -59,33 +46,11 @@ namespace Com.Baidu.Mapapi.Overlayutil
 
         public void SetData(DrivingRouteLine line) => mRouteLine = line;
 
-        /// <summary>The start marker's picture; null for the default (Icon_start.png).</summary>
-        public virtual BitmapDescriptor GetStartMarker() => null;
-
-        /// <summary>The end marker's picture; null for the default (Icon_end.png).</summary>
-        public virtual BitmapDescriptor GetTerminalMarker() => null;
-
-        public override IList<OverlayOptions> GetOverlayOptions()
+        public override IList<OverlayOptions> GetOverlayOptions() => new List<OverlayOptions>
         {
-            var options = new List<OverlayOptions>();
-            if (mRouteLine == null) return options;
-            if (mRouteLine.Starting?.Location != null)
-                options.Add(new MarkerOptions().InvokePosition(mRouteLine.Starting.Location)
-                    .InvokeIcon(GetStartMarker() ?? BitmapDescriptorFactory.FromAssetWithDpi("Icon_start.png")));
-            if (mRouteLine.Terminal?.Location != null)
-                options.Add(new MarkerOptions().InvokePosition(mRouteLine.Terminal.Location)
-                    .InvokeIcon(GetTerminalMarker() ?? BitmapDescriptorFactory.FromAssetWithDpi("Icon_end.png")));
-            var points = new List<LatLng>();
-            foreach (var step in mRouteLine.AllStep ?? new List<DrivingRouteLine.DrivingStep>())
-                foreach (var point in step.WayPoints ?? new List<LatLng>())
-                    if (points.Count == 0 || points[^1].Latitude != point.Latitude || points[^1].Longitude != point.Longitude)
-                        points.Add(point);
-            if (points.Count >= 2)
-                options.Add(new PolylineOptions().InvokePoints(points));
-            return options;
-        }
-
-        /// <summary>The route's own markers are handled here (nothing more to do); others are not.</summary>
-        public override bool OnMarkerClick(Marker marker) => mOverlayList.Contains(marker);
+            new MarkerOptions().InvokePosition(mRouteLine.Starting.Location).InvokeIcon(BitmapDescriptorFactory.FromAssetWithDpi("Icon_start.png")),
+            new MarkerOptions().InvokePosition(mRouteLine.Terminal.Location).InvokeIcon(BitmapDescriptorFactory.FromAssetWithDpi("Icon_end.png")),
+            new PolylineOptions().InvokePoints(mRouteLine.AllStep.SelectMany(step => step.WayPoints).ToList()),
+        };
     }
 }

@@ -16,7 +16,6 @@ namespace Com.Baidu.Mapapi
         /// <summary>Initialises the SDK; without a network it broadcasts the "network error" action.</summary>
         public static void Initialize(Context context)
         {
-            if (context == null) throw new ArgumentNullException(nameof(context));
             if (!Device.NetworkConnected)
                 context.SendBroadcast(new Intent(SdkBroadcastActionStringNetworkError));
         }
@@ -35,7 +34,7 @@ namespace Com.Baidu.Mapapi.Utils
             double dLat = (to.Latitude - from.Latitude) * rad, dLng = (to.Longitude - from.Longitude) * rad;
             double h = Math.Sin(dLat / 2) * Math.Sin(dLat / 2)
                        + Math.Cos(from.Latitude * rad) * Math.Cos(to.Latitude * rad) * Math.Sin(dLng / 2) * Math.Sin(dLng / 2);
-            return 2 * earthRadius * Math.Asin(Math.Min(1, Math.Sqrt(h)));
+            return 2 * earthRadius * Math.Asin(Math.Sqrt(h));
         }
     }
 
@@ -43,14 +42,13 @@ namespace Com.Baidu.Mapapi.Utils
     {
         public enum CoordType { Gps }
 
-        CoordType? from;
         LatLng coord;
 
-        public CoordinateConverter From(CoordType from) { this.from = from; return this; }
+        public CoordinateConverter From(CoordType from) => this;
         public CoordinateConverter Coord(LatLng coord) { this.coord = coord; return this; }
 
-        /// <summary>The point in BD-09; null when no source type or point was given.</summary>
-        public LatLng Convert() => from == null || coord == null ? null : ToBd09(coord.Latitude, coord.Longitude);
+        /// <summary>The point in BD-09.</summary>
+        public LatLng Convert() => ToBd09(coord.Latitude, coord.Longitude);
 
         /// <summary>The published GCJ-02 → BD-09 transform.</summary>
         internal static LatLng ToBd09(double latitude, double longitude)

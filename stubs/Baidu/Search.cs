@@ -19,12 +19,12 @@ namespace Com.Baidu.Mapapi.Search.Core
         public enum ERRORNO { NoError, ResultNotFound, AmbiguousRoureAddr }
 
         internal SearchResult() { }
-        public ERRORNO Error { get; internal set; } = ERRORNO.NoError;
+        public ERRORNO Error { get; internal set; }
     }
 
     public class PoiInfo : Java.Lang.Object
     {
-        public enum POITYPE { Point, BusStation, BusLine, SubwayStation, SubwayLine }
+        public enum POITYPE { BusStation, BusLine, SubwayLine }
 
         public string Name { get; set; }
         public string Address { get; set; }
@@ -43,8 +43,6 @@ namespace Com.Baidu.Mapapi.Search.Core
     {
         public RouteNode Starting { get; set; }
         public RouteNode Terminal { get; set; }
-        /// <summary>Length in metres.</summary>
-        public int Distance { get; set; }
     }
 }
 
@@ -54,55 +52,32 @@ namespace Com.Baidu.Mapapi.Search
     internal static class BusData
     {
         internal sealed class Station { public string Name { get; set; } public double Lat { get; set; } public double Lng { get; set; } }
-        internal sealed class Line { public string Name { get; set; } public string Uid { get; set; } public List<Station> Stations { get; set; } = new List<Station>(); }
-        sealed class File { public string City { get; set; } public List<Line> Lines { get; set; } = new List<Line>(); }
+        internal sealed class Line { public string Name { get; set; } public string Uid { get; set; } public List<Station> Stations { get; set; } }
+        sealed class Json { public string City { get; set; } public List<Line> Lines { get; set; } }
 
         /// <summary>A stop: a distinct station name, at its first coordinates, with the lines that stop there.</summary>
-        internal sealed class Stop { public string Name, Uid, Lines; public double Lat, Lng; }
+        internal sealed class Stop { public string Name, Uid, Lines; public LatLng Location; }
 
-        static File data;
-        static List<Stop> stops;
+        static readonly Json data = JsonSerializer.Deserialize<Json>(
+            File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "buslines.json")),
+            new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
 
-        static File Data
-        {
-            get
-            {
-                if (data != null) return data;
-                string path = Path.Combine(AppContext.BaseDirectory, "data", "buslines.json");
-                if (!System.IO.File.Exists(path)) throw new FileNotFoundException("Baidu stand-in: bus-line data missing", path);
-                return data = JsonSerializer.Deserialize<File>(System.IO.File.ReadAllText(path),
-                    new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
-            }
-        }
+        internal static readonly IReadOnlyList<Line> Lines = data.Lines;
 
-        internal static IReadOnlyList<Line> Lines => Data.Lines;
-
-        internal static IReadOnlyList<Stop> Stops => stops ??= Data.Lines.SelectMany(l => l.Stations).GroupBy(s => s.Name)
+        internal static readonly IReadOnlyList<Stop> Stops = data.Lines.SelectMany(l => l.Stations).GroupBy(s => s.Name)
             .Select((g, i) => new Stop
             {
-                Name = g.Key, Uid = $"busstop-{i + 1:D3}", Lat = g.First().Lat, Lng = g.First().Lng,
-                Lines = string.Join(";", Data.Lines.Where(l => l.Stations.Any(s => s.Name == g.Key)).Select(l => l.Name)),
+                Name = g.Key, Uid = $"busstop-{i + 1:D3}", Location = new LatLng(g.First().Lat, g.First().Lng),
+                Lines = string.Join(";", data.Lines.Where(l => l.Stations.Any(s => s.Name == g.Key)).Select(l => l.Name)),
             }).ToList();
 
-        /// <summary>Empty city means any; "上海" and "上海市" are the same city.</summary>
-        internal static bool InCity(string city) => string.IsNullOrEmpty(city) || city.TrimEnd('市') == (Data.City ?? "").TrimEnd('市');
+        internal static bool InCity(string city) => city == data.City;
 
-        /// <summary>A stop matches "公交站" (or any part of it) and any part of its own name.</summary>
-        internal static bool StopMatches(Stop stop, string keyword) =>
-            string.IsNullOrEmpty(keyword) || "公交站".Contains(keyword) || stop.Name.Contains(keyword);
-
-        /// <summary>A line matches its name ("71路") or its number ("71").</summary>
-        internal static bool LineMatches(Line line, string keyword) =>
-            !string.IsNullOrEmpty(keyword) && (line.Name == keyword || line.Name == keyword + "路");
-
-        internal static LatLng Location(Stop stop) => new LatLng(stop.Lat, stop.Lng);
+        /// <summary>Every stop is a "公交站"; a stop also matches a part of its own name.</summary>
+        internal static bool StopMatches(Stop stop, string keyword) => "公交站".Contains(keyword) || stop.Name.Contains(keyword);
 
         internal static PoiInfo ToPoi(Stop stop) => new PoiInfo
-        { Name = stop.Name, Address = stop.Lines, Uid = stop.Uid, Location = Location(stop), Type = PoiInfo.POITYPE.BusStation };
-
-        /// <summary>A line POI as Baidu gives it: its stations as the address, no location.</summary>
-        internal static PoiInfo ToPoi(Line line) => new PoiInfo
-        { Name = line.Name, Address = string.Join(";", line.Stations.Select(s => s.Name)), Uid = line.Uid, Type = PoiInfo.POITYPE.BusLine };
+        { Name = stop.Name, Address = stop.Lines, Uid = stop.Uid, Location = stop.Location, Type = PoiInfo.POITYPE.BusStation };
     }
 }
 
@@ -127,16 +102,12 @@ namespace Com.Baidu.Mapapi.Search.Poi
     public class PoiDetailResult : SearchResult
     {
         internal PoiDetailResult() { }
-        public string Name { get; internal set; }
-        public string Address { get; internal set; }
-        public string Uid { get; internal set; }
-        public LatLng Location { get; internal set; }
     }
 
     public class PoiNearbySearchOption : Java.Lang.Object
     {
         internal LatLng location;
-        internal int radius = 1000, pageCapacity = 10;
+        internal int radius, pageCapacity;
         internal string keyword;
 
         public PoiNearbySearchOption Location(LatLng location) { this.location = location; return this; }
@@ -171,9 +142,9 @@ namespace Com.Baidu.Mapapi.Search.Poi
 
     public class PoiSearch : Java.Lang.Object
     {
+        /// <summary>The SDK's page size when the option sets none.</summary>
         const int DefaultPageCapacity = 10;
         IOnGetPoiSearchResultListener listener;
-        bool destroyed;
 
         PoiSearch() { }
         public static PoiSearch NewInstance() => new PoiSearch();
@@ -181,61 +152,38 @@ namespace Com.Baidu.Mapapi.Search.Poi
         public void SetOnGetPoiSearchResultListener(IOnGetPoiSearchResultListener listener) => this.listener = listener;
 
         /// <summary>Stops matching the keyword within Radius metres of Location, nearest first.</summary>
-        public bool SearchNearby(PoiNearbySearchOption option)
-        {
-            if (option?.location == null || option.keyword == null) throw new ArgumentException("option or location or keyworld can not be null");
-            var found = BusData.Stops.Where(s => BusData.StopMatches(s, option.keyword))
-                .Select(s => (stop: s, distance: DistanceUtil.GetDistance(option.location, BusData.Location(s))))
+        public bool SearchNearby(PoiNearbySearchOption option) =>
+            Deliver(Page(BusData.Stops.Where(s => BusData.StopMatches(s, option.keyword))
+                .Select(s => (stop: s, distance: DistanceUtil.GetDistance(option.location, s.Location)))
                 .Where(s => s.distance <= option.radius).OrderBy(s => s.distance)
-                .Select(s => BusData.ToPoi(s.stop)).ToList();
-            return Deliver(Page(found, 0, option.pageCapacity));
-        }
+                .Select(s => BusData.ToPoi(s.stop)).ToList(), 0, option.pageCapacity));
 
-        /// <summary>Bus lines by name or number ("71" finds 71路), then stops whose name holds the keyword.</summary>
-        public bool SearchInCity(PoiCitySearchOption option)
-        {
-            if (option?.city == null || option.keyword == null) throw new ArgumentException("option or city or keyworld can not be null");
-            var found = new List<PoiInfo>();
-            if (BusData.InCity(option.city))
-            {
-                found.AddRange(BusData.Lines.Where(l => BusData.LineMatches(l, option.keyword)).Select(BusData.ToPoi));
-                found.AddRange(BusData.Stops.Where(s => s.Name.Contains(option.keyword)).Select(BusData.ToPoi));
-            }
-            return Deliver(Page(found, 0, DefaultPageCapacity));
-        }
+        /// <summary>Bus lines of the city by name or number ("71" finds 71路).</summary>
+        public bool SearchInCity(PoiCitySearchOption option) =>
+            Deliver(Page(BusData.Lines.Where(l => BusData.InCity(option.city) && (l.Name == option.keyword || l.Name == option.keyword + "路"))
+                .Select(l => new PoiInfo { Name = l.Name, Uid = l.Uid, Type = PoiInfo.POITYPE.BusLine }).ToList(), 0, DefaultPageCapacity));
 
         /// <summary>Stops matching the keyword inside the bounds, a page of 10 at a time.</summary>
-        public bool SearchInBound(PoiBoundSearchOption option)
-        {
-            if (option?.bound == null || option.keyword == null) throw new ArgumentException("option or bound or keyworld can not be null");
-            var found = BusData.Stops.Where(s => BusData.StopMatches(s, option.keyword) && option.bound.Contains(BusData.Location(s)))
-                .Select(BusData.ToPoi).ToList();
-            return Deliver(Page(found, option.pageNum, DefaultPageCapacity));
-        }
+        public bool SearchInBound(PoiBoundSearchOption option) =>
+            Deliver(Page(BusData.Stops.Where(s => BusData.StopMatches(s, option.keyword) && option.bound.Contains(s.Location))
+                .Select(BusData.ToPoi).ToList(), option.pageNum, DefaultPageCapacity));
 
-        /// <summary>The detail of a stop or line by its uid.</summary>
+        /// <summary>The detail of a stop by its uid.</summary>
         public bool SearchPoiDetail(PoiDetailSearchOption option)
         {
-            if (option?.uid == null) throw new ArgumentException("option or uid can not be null");
-            if (destroyed) return false;
-            var poi = BusData.Stops.Where(s => s.Uid == option.uid).Select(BusData.ToPoi)
-                .Concat(BusData.Lines.Where(l => l.Uid == option.uid).Select(BusData.ToPoi)).FirstOrDefault();
-            var result = poi == null
-                ? new PoiDetailResult { Error = SearchResult.ERRORNO.ResultNotFound }
-                : new PoiDetailResult { Name = poi.Name, Address = poi.Address, Uid = poi.Uid, Location = poi.Location };
+            var result = BusData.Stops.Any(s => s.Uid == option.uid)
+                ? new PoiDetailResult()
+                : new PoiDetailResult { Error = SearchResult.ERRORNO.ResultNotFound };
             Device.Post(() => listener?.OnGetPoiDetailResult(result));
             return true;
         }
 
-        public void Destroy()
-        {
-            destroyed = true;
-            listener = null;
-        }
+        /// <summary>Results still on their way are no longer delivered.</summary>
+        public void Destroy() => listener = null;
 
         static PoiResult Page(List<PoiInfo> found, int pageNum, int pageCapacity)
         {
-            var page = found.Skip(Math.Max(0, pageNum) * Math.Max(1, pageCapacity)).Take(Math.Max(1, pageCapacity)).ToList();
+            var page = found.Skip(pageNum * pageCapacity).Take(pageCapacity).ToList();
             return page.Count == 0
                 ? new PoiResult { Error = SearchResult.ERRORNO.ResultNotFound }
                 : new PoiResult { AllPoi = page, TotalPoiNum = found.Count };
@@ -243,7 +191,6 @@ namespace Com.Baidu.Mapapi.Search.Poi
 
         bool Deliver(PoiResult result)
         {
-            if (destroyed) return false;
             Device.Post(() => listener?.OnGetPoiResult(result));
             return true;
         }
@@ -279,7 +226,6 @@ namespace Com.Baidu.Mapapi.Search.Busline
     public class BusLineSearch : Java.Lang.Object
     {
         IOnGetBusLineSearchResultListener listener;
-        bool destroyed;
 
         BusLineSearch() { }
         public static BusLineSearch NewInstance() => new BusLineSearch();
@@ -289,24 +235,15 @@ namespace Com.Baidu.Mapapi.Search.Busline
         /// <summary>The stations of the line with that uid, in the city.</summary>
         public bool SearchBusLine(BusLineSearchOption option)
         {
-            if (option?.city == null || option.uid == null) throw new ArgumentException("option or city or uid can not be null");
-            if (destroyed) return false;
             var line = BusData.InCity(option.city) ? BusData.Lines.FirstOrDefault(l => l.Uid == option.uid) : null;
             var result = line == null
                 ? new BusLineResult { Error = SearchResult.ERRORNO.ResultNotFound }
-                : new BusLineResult
-                {
-                    Stations = line.Stations.Select(s => new BusLineResult.BusStation { Title = s.Name, Location = new LatLng(s.Lat, s.Lng) })
-                        .ToList<BusLineResult.BusStation>(),
-                };
+                : new BusLineResult { Stations = line.Stations.Select(s => new BusLineResult.BusStation { Title = s.Name }).ToList<BusLineResult.BusStation>() };
             Device.Post(() => listener?.OnGetBusLineResult(result));
             return true;
         }
 
-        public void Destroy()
-        {
-            destroyed = true;
-            listener = null;
-        }
+        /// <summary>Results still on their way are no longer delivered.</summary>
+        public void Destroy() => listener = null;
     }
 }
