@@ -56,6 +56,12 @@ namespace ChangningTraffic.Tests
             Assert.Contains("busTime TextView \"起始站: 首:06:00-末:23:00  终点站: 首:05:30-末:22:30\\n\"", screen);
             Assert.Contains("tvTop1 TextView \"1.中山公园\"", screen);
             Assert.Contains("tvTop1 TextView \"6.天山西路\"", screen);
+
+            // again: stations and times back the first way round
+            screen = Run("tap btnChange");
+            Assert.Contains("direction TextView \"天山西路\"", screen);
+            Assert.Contains("busTime TextView \"起始站: 首:05:30-末:22:30  终点站: 首:06:00-末:23:00\\n\"", screen);
+            Assert.Contains("tvTop1 TextView \"1.天山西路\"", screen);
         }
 
         [Fact]
@@ -125,6 +131,11 @@ namespace ChangningTraffic.Tests
             Assert.Contains("direction1 TextView \"88路\"", screen);
             Assert.Contains("tvTop1 TextView \"1.虹桥路古北路\"", screen);
             Assert.Contains("tvTop1 TextView \"5.长宁路\"", screen);
+
+            // closing the tabs removes the nearby map's location updates: AppMain's own stay
+            Run("back");
+            Run("tap imgviewback");
+            Assert.Single(Android.Host.Device.LocationUpdates);
         }
 
         [Fact]

@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using Android.App;
 using Android.Host;
 using Com.Baidu.Mapapi.Map;
 using Xunit;
@@ -34,6 +36,8 @@ namespace ChangningTraffic.Tests
             Assert.Contains("map centre 31.216266,121.394874 zoom 13 traffic off", screen);
             Assert.Contains("marker 0 lkxq \"天山路娄山关路口至遵义路口段道路施工 \\n占道\\n2026年12月10日 08时00分\\n2026年12月20日 18时00分\\n详情：天山路由东向西方向封闭一根机动车道，\\n请过往车辆减速慢行，注意绕行。\\n\"", screen);
             Assert.Contains("marker 2 lkxq", screen);
+            // the manifest's one launcher: no adapter is registered as one
+            Assert.Single(typeof(RALVENEX.Baidumapsdk.demo.AppMain).Assembly.GetTypes(), t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
         }
 
         [Fact]
@@ -175,6 +179,12 @@ namespace ChangningTraffic.Tests
                 Assert.StartsWith("== AppMain", screen);
                 Assert.Contains("toast: " + GpsOff, screen);
             }
+            // 4 and 5 need no fix: they open without one
+            foreach (var (button, screen) in Buttons.Skip(3))
+            {
+                Assert.StartsWith("== " + screen, Run("tap " + button));
+                Run("back");
+            }
 
             Boot("net off");
             foreach (string button in Buttons.Select(b => b.button).Append("btnRealRoadLinear").Append("btnTrafficButton"))
@@ -196,6 +206,7 @@ namespace ChangningTraffic.Tests
             string closed = Run("back");
             Assert.DoesNotContain("crash", closed); // OnDestroy unregisters the receiver and dismisses the loading dialog
             Assert.StartsWith("== (no activity)", closed);
+            Assert.Empty(Device.LocationUpdates); // and removes its location updates
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using Android.App;
 using Android.Host;
@@ -36,6 +38,34 @@ namespace ChangningTraffic.Tests
             screen = Run("marker 3");
             Assert.Contains("map centre 31.2198,121.4012 zoom 16", screen);
             Assert.Contains("info window: " + Lousanguan, screen);
+        }
+
+        [Fact]
+        public void M4_P1_P5_O1_ServiceUnreachableGivesToastsNotCrashes()
+        {
+            Boot();
+            string saved = Constant.ServiceBaseAddress;
+            var listener = new TcpListener(IPAddress.Loopback, 0); // a port of this machine that nothing serves
+            listener.Start();
+            Constant.ServiceBaseAddress = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+            listener.Stop();
+            try
+            {
+                foreach (string button in new[] { "btnBusLinear", "btnParkingExpense_Linear", "btnReportPanel_Linear", "btnRealRoadLinear" })
+                {
+                    string screen = Run("tap " + button);
+                    Assert.DoesNotContain("crash:", screen);
+                    Assert.Contains("toast: 请检查网络是否开启！", screen);
+                    if (button != "btnReportPanel_Linear" && button != "btnRealRoadLinear")
+                        Assert.Contains("toast: 请检查网络是否开启！", Run(button == "btnBusLinear" ? "tap do_search" : "tap btnSearch"));
+                    if (!screen.StartsWith("== AppMain"))
+                        Run("back");
+                }
+            }
+            finally
+            {
+                Constant.ServiceBaseAddress = saved;
+            }
         }
 
         [Fact]
@@ -123,9 +153,9 @@ namespace ChangningTraffic.Tests
             Boot();
             Activity activity = Device.Current;
 
-            // the pictures' list as AppMain.getftpPath reads it from CNService
+            // the pictures' list as AppMain.getftpPath reads it from CNService, handed to the page's script as JSON
             var imgs = JsonConvert.DeserializeObject<ftpImgs>(new CNService().ReturnFilePath(string.Empty));
-            var list = new MyJsInterface(activity, imgs).getImgsPath();
+            var list = JsonConvert.DeserializeObject<data[]>(new MyJsInterface(activity, imgs).getImgsPath());
             Assert.Equal(new[] { "CN001", "CN002" }, list.Select(d => d.Address));
             Assert.All(list, d => Assert.StartsWith(Constant.ServiceBaseAddress + "boards/", d.path));
 

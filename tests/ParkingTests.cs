@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Android.Host;
@@ -48,6 +49,23 @@ namespace ChangningTraffic.Tests
             Assert.DoesNotContain("仙霞西路", screen);
 
             Assert.StartsWith("== AppMain", Run("tap back_btn"));
+        }
+
+        [Fact]
+        public void P1_SearchWithoutKindListsAllLotsAndOneTapOpensOneRoutePlan()
+        {
+            Boot();
+            Run("tap btnBusLinear");
+            string screen = Run("back"); // the kind dialog closed unchosen
+            Assert.DoesNotContain("-- dialog", screen);
+            screen = Run("tap do_search");
+            Assert.DoesNotContain("crash:", screen);
+            Assert.Contains("Text1 TextView \"1.", screen);
+
+            // searches replace the list's tap handler: one tap, one route screen
+            Run("tap do_search");
+            Assert.Contains("== ParkingRoutePlan", Run("item table_list 0"));
+            Assert.StartsWith("== HomeScreen", Run("back"));
         }
 
         [Fact]
@@ -149,6 +167,43 @@ namespace ChangningTraffic.Tests
             Assert.Contains("ClickPop LinearLayout bg=", screen);
             Assert.Contains("map centre 31.2152,121.3968 zoom 15", screen);
             Assert.DoesNotContain("info window:", Run("maptap"));
+
+            Run("back"); // its location updates go with it: AppMain's own stay
+            Assert.Single(Device.LocationUpdates);
+        }
+
+        [Fact]
+        public void P3_P4_NoFixOpensRoutePlanAndNavigationToasts()
+        {
+            ShopLots();
+            Run("gps off");
+            string screen = Run("item table_list 1");
+            Assert.DoesNotContain("crash:", screen);
+            Assert.Contains("== ParkingRoutePlan", screen);
+
+            screen = Run("tap preTv");
+            Assert.Contains("== DaoHang 路径导航", screen);
+            Assert.Contains("toast: 抱歉，手机未开启GPS位置服务功能", screen);
+        }
+
+        [Fact]
+        public void P1_P4_CommaDecimalLocaleReadsTheServersCoordinates()
+        {
+            CultureInfo saved = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                string screen = ShopLots();
+                Assert.Contains("tv_distance TextView \"0,4km\"", screen);
+                Assert.Contains("map centre 31.2152,121.3968", Run("item table_list 1"));
+                Run("tap preTv");
+                Assert.Equal(31.2152, Map().Markers[1].Position.Latitude, 6);
+                Assert.Equal(121.3968, Map().Markers[1].Position.Longitude, 6);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = saved;
+            }
         }
 
         [Fact]

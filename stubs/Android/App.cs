@@ -102,14 +102,21 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags { UpdateCurrent = 0x08000000 }
 
+    /// <summary>As on Android, two pending intents for the same class and request code are the same one.</summary>
     public sealed class PendingIntent : Java.Lang.Object
     {
-        PendingIntent() { }
+        readonly Type component;
+        readonly int requestCode;
+
+        PendingIntent(Type component, int requestCode) { this.component = component; this.requestCode = requestCode; }
 
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            return new PendingIntent();
+            return new PendingIntent(intent.Component, requestCode);
         }
+
+        public override bool Equals(object obj) => obj is PendingIntent p && p.component == component && p.requestCode == requestCode;
+        public override int GetHashCode() => HashCode.Combine(component, requestCode);
     }
 
     /// <summary>A window over its activity; shown dialogs are kept by the device (Device.Dialogs).</summary>

@@ -38,6 +38,7 @@ namespace Android.Host
             Dialogs.Clear();
             queue.Clear();
             Receivers.Clear();
+            LocationUpdates.Clear();
             Toasts.Clear();
             toastsSeen = 0;
             Application = null;

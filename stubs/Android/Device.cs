@@ -1,6 +1,6 @@
 // Stand-in of the phone itself: device state (GPS fix, network), the main-thread queue, the registered
-// broadcast receivers and the toast log. The activity manager lives beside it (Device.Activities.cs), and
-// the screen and touch (Device.Screen.cs).
+// broadcast receivers and location-update requests, and the toast log. The activity manager lives beside
+// it (Device.Activities.cs), and the screen and touch (Device.Screen.cs).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -22,6 +22,9 @@ namespace Android.Host
         /// <summary>The receivers registered through Context.RegisterReceiver.</summary>
         internal static readonly List<(Context context, BroadcastReceiver receiver, IntentFilter filter)> Receivers
             = new List<(Context, BroadcastReceiver, IntentFilter)>();
+
+        /// <summary>The pending intents registered for location updates and not removed.</summary>
+        public static readonly List<Android.App.PendingIntent> LocationUpdates = new List<Android.App.PendingIntent>();
 
         static readonly Queue<Action> queue = new Queue<Action>();
 

@@ -139,8 +139,13 @@ namespace Android.Locations
             return new Location { Latitude = Device.GpsLatitude, Longitude = Device.GpsLongitude };
         }
 
-        /// <summary>The phone does not move, so no update is ever sent.</summary>
-        public void RequestLocationUpdates(string provider, long minTime, float minDistance, PendingIntent intent) { }
+        /// <summary>Registers the pending intent (the same one again replaces it); the phone does not move, so no update is ever sent.</summary>
+        public void RequestLocationUpdates(string provider, long minTime, float minDistance, PendingIntent intent)
+        {
+            if (!Device.LocationUpdates.Contains(intent)) Device.LocationUpdates.Add(intent);
+        }
+
+        public void RemoveUpdates(PendingIntent intent) { Device.LocationUpdates.Remove(intent); }
     }
 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Android.App;
 using Android.Content;
@@ -152,7 +153,15 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         {
             CNAppService dscls = new CNAppService();
             BikeInfo[] dss = new BikeInfo[] { };
-            dscls.QueryBikeSpotInfo(out dss);
+            try
+            {
+                dscls.QueryBikeSpotInfo(out dss);
+            }
+            catch (Exception)
+            {
+                Toast.MakeText(this, "请检查网络是否开启！", ToastLength.Short).Show();
+                return;
+            }
 
             if (dss == null || dss.Length < 1)
                 return;
@@ -162,7 +171,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
             foreach (BikeInfo _new in dss)
             {
-                mApexes.Add(new LatLng(double.Parse(_new.gpsx), double.Parse(_new.gpsy)));
+                mApexes.Add(new LatLng(double.Parse(_new.gpsx, CultureInfo.InvariantCulture), double.Parse(_new.gpsy, CultureInfo.InvariantCulture)));
             }
 
             for (int i = 0; i < mApexes.Count; i++)

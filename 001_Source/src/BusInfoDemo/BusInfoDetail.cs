@@ -167,8 +167,15 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             pois.Reverse();
             convertToBusStaionItem(pois);
             listView.Adapter = new BusStationViewAdapter(this, Listitems, "01");
+                //起始站和终点站的首末班时间随方向互换
+                string earlytime = businfos.start_earlytime;
+                string latetime = businfos.start_latetime;
+                businfos.start_earlytime = businfos.end_earlytime;
+                businfos.start_latetime = businfos.end_latetime;
+                businfos.end_earlytime = earlytime;
+                businfos.end_latetime = latetime;
                 StringBuilder strbuider = new StringBuilder();
-                strbuider.AppendLine("起始站: " + "首:" + businfos.end_earlytime + "-末:" + businfos.end_latetime + "  终点站: " + "首:" + businfos.start_earlytime + "-末:" + businfos.start_latetime);
+                strbuider.AppendLine("起始站: " + "首:" + businfos.start_earlytime + "-末:" + businfos.start_latetime + "  终点站: " + "首:" + businfos.end_earlytime + "-末:" + businfos.end_latetime);
                 busTime.Text = strbuider.ToString();
             }
         }

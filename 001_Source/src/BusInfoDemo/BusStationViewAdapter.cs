@@ -13,7 +13,7 @@ using Android.Graphics;
 
 namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 {
-    [Activity(Label = "公交站列表", MainLauncher = true, ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation, ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
+    [Activity(Label = "公交站列表", MainLauncher = false, ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation, ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
     public class BusStationViewAdapter : BaseAdapter<BusStationInfo>
     {
         List<BusStationInfo> items;

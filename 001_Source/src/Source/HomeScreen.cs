@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Android.App;
 using Android.Content;
@@ -24,6 +25,10 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         /// 显示停车场查询数据
         /// </summary>
         ListView listView;
+        /// <summary>
+        /// 当前列表的单击事件处理（重新加载列表时替换）
+        /// </summary>
+        EventHandler<AdapterView.ItemClickEventArgs> itemClick;
         List<TableItem> Listitems = new List<TableItem>();
         List<TableItem> Listshop = new List<TableItem>();
         List<TableItem> ListRoad = new List<TableItem>();
@@ -124,13 +129,15 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             listView = FindViewById<ListView>(Resource.Id.table_list);
 
             listView.Adapter = new HomeScreenAdapter(this, Listitems, type);
-            listView.ItemClick += (sender, args) =>
+            listView.ItemClick -= itemClick;
+            itemClick = (sender, args) =>
             {
                 int pos = args.Position;
                 var pitem = Listitems[pos];
                 Toast.MakeText(this, pitem.Heading, ToastLength.Short).Show();
                 TransferUrl(pitem.Heading, pitem.SubHeading, pitem.ParkingNum, string.Empty, pitem.endLat, pitem.endlnt, type);
             };
+            listView.ItemClick += itemClick;
             listView.FastScrollEnabled = true;
         }
 
@@ -147,26 +154,33 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             ListRoad.Clear();
             Listitems.Clear();
 
-            if (state == "shop")
+            try
             {
-              cnservice.QueryShopParkingInfo(edtview.Text.Trim(),out pirshop);
-              FillListView(pirshop, "1");
-              InitListView(Listshop,"01");
-              listView.RefreshDrawableState();
+                if (state == "shop")
+                {
+                  cnservice.QueryShopParkingInfo(edtview.Text.Trim(),out pirshop);
+                  FillListView(pirshop, "1");
+                  InitListView(Listshop,"01");
+                  listView.RefreshDrawableState();
+                }
+                else if (state == "road")
+                {
+                 cnservice.QueryRoadParkingInfo(edtview.Text.Trim(),out pirRoad);
+                 FillListView(pirRoad, "2");
+                 InitListView(ListRoad,"03");
+                 listView.RefreshDrawableState();
+                }
+                else
+                {
+                cnservice.QueryParkingInfo(edtview.Text.Trim(), out pir);
+                FillListView(pir, "0");
+                InitListView(Listitems, "01");
+                listView.RefreshDrawableState();
+                }
             }
-            else if (state == "road")
+            catch (Exception)
             {
-             cnservice.QueryRoadParkingInfo(edtview.Text.Trim(),out pirRoad);
-             FillListView(pirRoad, "2");
-             InitListView(ListRoad,"03");
-             listView.RefreshDrawableState();
-            }
-            else
-            {
-            cnservice.QueryParkingInfo(edtview.Text.Trim(), out pir);
-            FillListView(pir, "0");
-            listView.Adapter = new HomeScreenAdapter(this, Listitems, "01");
-            listView.RefreshDrawableState();
+                Toast.MakeText(this, "请检查网络是否开启！", ToastLength.Short).Show();
             }
         }
       
@@ -192,9 +206,9 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             ListView ltview = (ListView)view.FindViewById(Resource.Id.table_list);
             ltview.Adapter = new ArrayAdapter(this, Resource.Layout.CustomerDialog, arrytest);
             AlertDialog.Builder builder = new AlertDialog.Builder(this);
+            builder.SetView(view);
             builder.Create();
             builder.Show();
-            builder.SetView(view);
         }
 
 
@@ -297,8 +311,16 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         }
         private void InitItems()
         {
-            cnservice.QueryShopParkingInfo(string.Empty, out pirshop);
-            cnservice.QueryRoadParkingInfo(string.Empty, out pirRoad);
+            try
+            {
+                cnservice.QueryShopParkingInfo(string.Empty, out pirshop);
+                cnservice.QueryRoadParkingInfo(string.Empty, out pirRoad);
+            }
+            catch (Exception)
+            {
+                Toast.MakeText(this, "请检查网络是否开启！", ToastLength.Short).Show();
+                return;
+            }
             if (pirshop.ParkInfoList == null || pirshop.ParkInfoList.Length <1)
             {
 
@@ -346,7 +368,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                 i++;
                 if (p.Lat != string.Empty && p.Lng != string.Empty)
                 {
-                    Latlnt = new LatLng(double.Parse(p.Lat), double.Parse(p.Lng));
+                    Latlnt = new LatLng(double.Parse(p.Lat, CultureInfo.InvariantCulture), double.Parse(p.Lng, CultureInfo.InvariantCulture));
                     double dis = DistanceUtil.GetDistance(curLatlnt, Latlnt);
                     rdistance = dis.ToString();
                     double d = double.Parse(rdistance) / 1000.0;

@@ -8,6 +8,8 @@ using Android.OS;
 using Android.Content.PM;
 using Android.Webkit;
 using System.Collections.Generic;
+using Java.Interop;
+using Newtonsoft.Json;
 
 namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 {
@@ -24,10 +26,14 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             this.ftpImgs = ftpImgs;
         }
 
+        /// <summary>
+        /// 看板图片路径列表(JSON字符串，页面脚本只能接收字符串)
+        /// </summary>
+        [Export]
         [JavascriptInterface]
-        public List<data> getImgsPath()
+        public string getImgsPath()
         {
-            return ftpImgs.data;
+            return JsonConvert.SerializeObject(ftpImgs.data);
         }
     }
 }

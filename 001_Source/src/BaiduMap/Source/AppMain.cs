@@ -21,6 +21,7 @@ using Android.Locations;
 using RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox;
 using System.Net;
 using System.IO;
+using System.Globalization;
 using RALVENEX.Baidumapsdk.demo.WebReference;
 using TelneLor.Communication.Entity.ObvaLor;
 using System.Timers;
@@ -50,6 +51,8 @@ namespace RALVENEX.Baidumapsdk.demo
         Criteria cr;
         //定位提供方式
         string bestProvider;
+        //定位更新的广播
+        PendingIntent pendIntent;
 
 
         //创建POI检索实例
@@ -387,8 +390,11 @@ namespace RALVENEX.Baidumapsdk.demo
             {
                 Android.Content.Intent intent = null;
                 intent = new Android.Content.Intent(this, (demos[index].demoClass).GetType());
-                intent.PutExtra("lat", curpoi.Latitude.ToString());
-                intent.PutExtra("lng", curpoi.Longitude.ToString());
+                if (curpoi != null)
+                {
+                    intent.PutExtra("lat", curpoi.Latitude.ToString());
+                    intent.PutExtra("lng", curpoi.Longitude.ToString());
+                }
                 StartActivity(intent);
             }
         }
@@ -418,8 +424,8 @@ namespace RALVENEX.Baidumapsdk.demo
         {
             try
             {
-                WebClient imgclient = new WebClient();
-                Stream mystream = imgclient.OpenRead(path);
+                using WebClient imgclient = new WebClient();
+                using Stream mystream = imgclient.OpenRead(path);
                 Bitmap btimap = BitmapFactory.DecodeStream(mystream);
                 //经过转换的图片
                 Drawable mySDrawable = new BitmapDrawable(btimap);
@@ -448,6 +454,8 @@ namespace RALVENEX.Baidumapsdk.demo
             base.OnDestroy();
             UnregisterReceiver(mReceiver);
             loadingDialog.dismiss();
+            lm.RemoveUpdates(pendIntent);
+            mPoiSearch.Destroy();
         }
 
         /// <summary>
@@ -458,10 +466,10 @@ namespace RALVENEX.Baidumapsdk.demo
             //初始化定位对象属性
             InitLocation();
             Android.Content.Intent intent = new Android.Content.Intent(this, typeof(LocationBroadCast));
-            PendingIntent pendIntent = PendingIntent.GetBroadcast(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+            pendIntent = PendingIntent.GetBroadcast(this, 0, intent, PendingIntentFlags.UpdateCurrent);
             //5秒或是10米
             lm.RequestLocationUpdates(LocationManager.GpsProvider, 5000, 10, pendIntent);
-            Location location = lm.GetLastKnownLocation(bestProvider);
+            Location location = bestProvider == null ? null : lm.GetLastKnownLocation(bestProvider);
             if (location != null)
             {
                 //获取当前位置
@@ -534,8 +542,9 @@ namespace RALVENEX.Baidumapsdk.demo
             //最佳提供者
             bestProvider = lm.GetBestProvider(cr, true);
 
-            //尝试获取正在使用的提供程序
-            lm.GetLastKnownLocation(bestProvider);
+            //尝试获取正在使用的提供程序(没有可用的提供程序时为null)
+            if (bestProvider != null)
+                lm.GetLastKnownLocation(bestProvider);
         }
 
 
@@ -606,6 +615,7 @@ namespace RALVENEX.Baidumapsdk.demo
             {
                 flag = false;
                 this.mBaidumap.Clear();
+                mMarkers.Clear();
                 RoadExcavation();
                 return;
             }
@@ -613,7 +623,15 @@ namespace RALVENEX.Baidumapsdk.demo
             //获取数据
             CNAppService csw = new CNAppService();
             BoardInfo[] result = new BoardInfo[0];
-            csw.QueryBoradinfo(out result);
+            try
+            {
+                csw.QueryBoradinfo(out result);
+            }
+            catch (Exception)
+            {
+                Toast.MakeText(this, "请检查网络是否开启！", ToastLength.Short).Show();
+                return;
+            }
             if (result == null || result.Length < 1)
             {
                 return;
@@ -628,14 +646,14 @@ namespace RALVENEX.Baidumapsdk.demo
                     restype++;
                     OverlayOptions options = null;
                     Marker mMarker = null;
-                    LatLng ll = new LatLng(Double.Parse(res.Lat), Double.Parse(res.Lng));
+                    LatLng ll = new LatLng(Double.Parse(res.Lat, CultureInfo.InvariantCulture), Double.Parse(res.Lng, CultureInfo.InvariantCulture));
                     options = new MarkerOptions().InvokePosition(ll).InvokeIcon(bd0);
                     mMarker = mBaidumap.AddOverlay(options).JavaCast<Marker>(); ;
                     mMarker.Title = "$" + res.Code;//显示的时候判断Title的首字母是否为$
                     mMarkers.Add(mMarker);
                 }
                 {
-                    LatLng cenpt = new LatLng(Double.Parse(result[0].Lat), Double.Parse(result[0].Lng));
+                    LatLng cenpt = new LatLng(Double.Parse(result[0].Lat, CultureInfo.InvariantCulture), Double.Parse(result[0].Lng, CultureInfo.InvariantCulture));
                     {
                         MapStatus ms = new MapStatus.Builder().Target(cenpt).Zoom(15).Build();
                         {
@@ -744,7 +762,7 @@ namespace RALVENEX.Baidumapsdk.demo
                 {
                     OverlayOptions options = null;
                     Marker mMarker = null;
-                    LatLng ll = new LatLng(Double.Parse(res.location.lat), Double.Parse(res.location.lng));
+                    LatLng ll = new LatLng(Double.Parse(res.location.lat, CultureInfo.InvariantCulture), Double.Parse(res.location.lng, CultureInfo.InvariantCulture));
                     options = new MarkerOptions().InvokePosition(ll).InvokeIcon(bdRoad);
                     mMarker = mBaidumap.AddOverlay(options).JavaCast<Marker>(); ;
                     StringBuilder sbuttle = new StringBuilder();
@@ -802,9 +820,9 @@ namespace RALVENEX.Baidumapsdk.demo
                 string str = "";
                 System.Uri uri = new System.Uri(url);
                 HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(uri);
-                HttpWebResponse response = (HttpWebResponse)req.GetResponse();
-                Stream stream = response.GetResponseStream();
-                StreamReader sr = new StreamReader(stream, Encoding.UTF8);
+                using HttpWebResponse response = (HttpWebResponse)req.GetResponse();
+                using Stream stream = response.GetResponseStream();
+                using StreamReader sr = new StreamReader(stream, Encoding.UTF8);
                 str = sr.ReadToEnd();
                 return str;
             }

@@ -11,6 +11,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
     using Com.Baidu.Mapapi.Utils;
     using Android.Locations;
     using System;
+    using System.Globalization;
     using Android.App;
     using Android.Widget;
     using Android.Content.PM;
@@ -100,7 +101,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                 endLat = "31.221422";
                 endlnt = "121.391372";
             }
-            PlanNode enNode = PlanNode.WithLocation(new LatLng(double.Parse(endLat), double.Parse(endlnt)));
+            PlanNode enNode = PlanNode.WithLocation(new LatLng(double.Parse(endLat, CultureInfo.InvariantCulture), double.Parse(endlnt, CultureInfo.InvariantCulture)));
             mSearch.DrivingSearch((new DrivingRoutePlanOption()).From(stNode).To(enNode));
         }
 

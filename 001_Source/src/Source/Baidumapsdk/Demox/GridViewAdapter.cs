@@ -9,7 +9,7 @@ using Android.Graphics;
 
 namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 {
-    [Activity(ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation, Label = "", MainLauncher = true, ScreenOrientation = Android.Content.PM.ScreenOrientation.Sensor)]
+    [Activity(ConfigurationChanges = Android.Content.PM.ConfigChanges.Orientation, Label = "", MainLauncher = false, ScreenOrientation = Android.Content.PM.ScreenOrientation.Sensor)]
 	public class GridViewAdapter : BaseAdapter
     {
         private Activity context;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -63,8 +64,8 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             {
                 Intent mBus = null;
                 mBus = new Intent(context, typeof(ParkingRoutePlan));
-                mBus.PutExtra("endLat", item.Location.Latitude.ToString());
-                mBus.PutExtra("endlnt", item.Location.Longitude.ToString());
+                mBus.PutExtra("endLat", item.Location.Latitude.ToString(CultureInfo.InvariantCulture));
+                mBus.PutExtra("endlnt", item.Location.Longitude.ToString(CultureInfo.InvariantCulture));
                 mBus.PutExtra("Name", item.BusName);
                 if (type == "02")
                     mBus.PutExtra("address", item.BusAddr);
@@ -98,6 +99,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             }
             catch (Exception ex)
             {
+                view.FindViewById<TextView>(Resource.Id.bushistoryitemtime).Text = "信息未知";
             }
         }
 

@@ -47,6 +47,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         private LinearLayout tbBusAddr2;
         private LinearLayout layout;
         string bestProvider = string.Empty;
+        PendingIntent pedingIntent;
 
         private static readonly string LTAG = typeof(AppMain).Name;
 
@@ -107,6 +108,8 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         }
         protected override void OnDestroy()
         {
+            lm.RemoveUpdates(pedingIntent);
+            mPoiSearch.Destroy();
             base.OnDestroy();
         }
         /// <summary>
@@ -142,11 +145,11 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
             InitLocation();
             Intent intent = new Intent(this, typeof(LocationBroadCast));
-            PendingIntent pedingIntent = PendingIntent.GetBroadcast(this, 0, intent,
+            pedingIntent = PendingIntent.GetBroadcast(this, 0, intent,
                                                                                PendingIntentFlags.UpdateCurrent);
             lm.RequestLocationUpdates(LocationManager.GpsProvider, 5000, 10, pedingIntent);
             //获取当前最好provider 的LastKnowLocation  
-           Android.Locations.Location location = lm.GetLastKnownLocation(bestProvider);
+           Android.Locations.Location location = bestProvider == null ? null : lm.GetLastKnownLocation(bestProvider);
 
             if (location != null)
             {
@@ -202,8 +205,8 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
             bestProvider = lm.GetBestProvider(criter, true);
 
-            //获取当前最好provider 的LastKnowLocation  
-            Android.Locations.Location location = lm.GetLastKnownLocation(bestProvider);
+            //获取当前最好provider 的LastKnowLocation(没有可用的provider时为null)
+            Android.Locations.Location location = bestProvider == null ? null : lm.GetLastKnownLocation(bestProvider);
 
 
         }

@@ -137,7 +137,15 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         private void InitItems()
         {
             TableItem item = new TableItem();
-            cnservice.QueryParkingRateInfo(string.Empty, out pir);
+            try
+            {
+                cnservice.QueryParkingRateInfo(string.Empty, out pir);
+            }
+            catch (System.Exception)
+            {
+                Toast.MakeText(this, "请检查网络是否开启！", ToastLength.Short).Show();
+                return;
+            }
             if (pir.ParkInfoList == null || pir.ParkInfoList.Length <1)
             {
                 Toast.MakeText(this, "没有查询到可租用的停车场!", ToastLength.Short).Show();
@@ -165,7 +173,15 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         void btnSearch_Click(object sender, EventArgs e)
         {
             Listitems.Clear();
-            cnservice.QueryParkingRateInfo(edtview.Text.Trim(), out pir);
+            try
+            {
+                cnservice.QueryParkingRateInfo(edtview.Text.Trim(), out pir);
+            }
+            catch (System.Exception)
+            {
+                Toast.MakeText(this, "请检查网络是否开启！", ToastLength.Short).Show();
+                return;
+            }
             FillListView(pir,"0");
             listView.Adapter = new HomeScreenAdapter(this, Listitems, "02");
             listView.RefreshDrawableState();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using RALVENEX.Baidumapsdk.demo.WebReference;
 using Android.App;
 using Android.Content;
@@ -53,6 +54,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 		private LocationManager lm;
 		Criteria cr;
 		String bestProvider;
+		PendingIntent pendingIntentBroadcast;
 		LatLng curpoi;
 		RoutePlanSearch mSearch = null;
 		Android.Widget.LinearLayout tv;
@@ -107,8 +109,8 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 		{
 			Intent intent=null;
 			intent=new Intent(this,new DaoHang().GetType());
-			intent.PutExtra ("startLat",this.curpoi.Latitude.ToString());
-			intent.PutExtra ("startlnt",this.curpoi.Longitude.ToString());
+			intent.PutExtra ("startLat",this.curpoi == null ? string.Empty : this.curpoi.Latitude.ToString());
+			intent.PutExtra ("startlnt",this.curpoi == null ? string.Empty : this.curpoi.Longitude.ToString());
 			intent.PutExtra ("endLat",this.endLat);
 			intent.PutExtra ("endlnt",this.endlnt);
 
@@ -157,6 +159,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
 		protected override void OnDestroy ()
 		{
+			lm.RemoveUpdates (pendingIntentBroadcast);
 			base.OnDestroy ();
 		}
 
@@ -170,7 +173,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 				Toast.MakeText(this,"目标经纬度位置有误，请核对!",ToastLength.Short).Show();
 				ll.Add (new LatLng (31.221422, 121.391372));
 			}else
-			ll.Add (new LatLng (double.Parse(this.endLat),double.Parse(this.endlnt)));
+			ll.Add (new LatLng (double.Parse(this.endLat, CultureInfo.InvariantCulture),double.Parse(this.endlnt, CultureInfo.InvariantCulture)));
 
 			OverlayOptions overlayOptions;
 			Marker marker;
@@ -192,7 +195,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 				Toast.MakeText(this,"目标经纬度位置有误，请核对!",ToastLength.Short).Show();
 				return;
 			}
-				LatLng p1 = new LatLng (double.Parse(this.endLat),double.Parse(this.endlnt));
+				LatLng p1 = new LatLng (double.Parse(this.endLat, CultureInfo.InvariantCulture),double.Parse(this.endlnt, CultureInfo.InvariantCulture));
 				MapStatus ms = new MapStatus.Builder ().Target (p1).Zoom (15).Build ();
 				MapStatusUpdate u = MapStatusUpdateFactory.NewMapStatus (ms);
 				mBaidumap.SetMapStatus (u);
@@ -209,11 +212,12 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 			InitLocation ();
 			Intent intentBroadcast = new Intent (this, typeof(LocationBroadCast));
 			//如果已经开启GPS功能，使用另一个构造参数有同样功能
-			PendingIntent pendingIntentBroadcast = PendingIntent.GetBroadcast (this, 0, intentBroadcast, PendingIntentFlags.UpdateCurrent);
+			pendingIntentBroadcast = PendingIntent.GetBroadcast (this, 0, intentBroadcast, PendingIntentFlags.UpdateCurrent);
 			//两个激活需求，一个是通过GPS提供设备的位置提供器，一个是要求自动选择最佳的位置提供器
 			lm.RequestLocationUpdates (LocationManager.GpsProvider, 5000, 100, pendingIntentBroadcast);
 			Location loc=lm.GetLastKnownLocation (bestProvider);
-			curpoi=new LatLng(loc.Latitude,loc.Longitude);
+			if(loc!=null)
+				curpoi=new LatLng(loc.Latitude,loc.Longitude);
 		}
 		//判断是否打开GPS功能
 		protected void OpenLocation ()

@@ -16,6 +16,7 @@ using Com.Baidu.Mapapi.Model;
 using Newtonsoft.Json;
 using RALVENEX.Baidumapsdk.demo.WebReference;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 
@@ -107,7 +108,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
 			ll.Clear ();
 			foreach (ParkInfo parking in parkinfoList) {
-				ll.Add (new LatLng (double.Parse(parking.Lat), double.Parse(parking.Lng)));
+				ll.Add (new LatLng (double.Parse(parking.Lat, CultureInfo.InvariantCulture), double.Parse(parking.Lng, CultureInfo.InvariantCulture)));
 			}
 			/**
 			 * 定义每一个结点的样式，如果需要了解更多结点样式的说明请参考 @link com.baidu.mapapi.map.BaiduMap
