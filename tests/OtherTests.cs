@@ -51,13 +51,15 @@ namespace ChangningTraffic.Tests
             listener.Stop();
             try
             {
-                foreach (string button in new[] { "btnBusLinear", "btnParkingExpense_Linear", "btnReportPanel_Linear", "btnRealRoadLinear" })
+                // each button, and the search button of the screen it opens
+                var buttons = new[] { ("btnBusLinear", "do_search"), ("btnParkingExpense_Linear", "btnSearch"), ("btnReportPanel_Linear", null), ("btnRealRoadLinear", null) };
+                foreach (var (button, search) in buttons)
                 {
                     string screen = Run("tap " + button);
                     Assert.DoesNotContain("crash:", screen);
                     Assert.Contains("toast: 请检查网络是否开启！", screen);
-                    if (button != "btnReportPanel_Linear" && button != "btnRealRoadLinear")
-                        Assert.Contains("toast: 请检查网络是否开启！", Run(button == "btnBusLinear" ? "tap do_search" : "tap btnSearch"));
+                    if (search != null)
+                        Assert.Contains("toast: 请检查网络是否开启！", Run("tap " + search));
                     if (!screen.StartsWith("== AppMain"))
                         Run("back");
                 }
