@@ -60,27 +60,27 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
         class IOnMarkerClickListenerImpl : Java.Lang.Object, BaiduMap.IOnMarkerClickListener
         {
-            public BikeSpotMap weacher;
+            public BikeSpotMap context;
 
-            public IOnMarkerClickListenerImpl(BikeSpotMap weacher)
+            public IOnMarkerClickListenerImpl(BikeSpotMap context)
             {
-                this.weacher = weacher;
+                this.context = context;
             }
             public bool OnMarkerClick(Marker marker)
             {
-                var btn = new TextView(weacher.ApplicationContext);
+                var btn = new TextView(context.ApplicationContext);
                 btn.SetBackgroundResource(Resource.Drawable.popup);
                 btn.SetPadding(30, 20, 30, 50);
                 btn.SetTextColor(Color.DarkBlue);
                 btn.SetTextSize(ComplexUnitType.Sp, 8);
                 LatLng ll = marker.Position;
 
-                Point p = weacher.mBaiduMap.Projection.ToScreenLocation(ll);
+                Point p = context.mBaiduMap.Projection.ToScreenLocation(ll);
                 p.Y -= 47;
-                LatLng llInfo = weacher.mBaiduMap.Projection.FromScreenLocation(p);
+                LatLng llInfo = context.mBaiduMap.Projection.FromScreenLocation(p);
                 //创建InfoWindow的点击事件监听者
                 InfoWindow.IOnInfoWindowClickListener listener = null;
-                foreach (var m in weacher.mMarkers)
+                foreach (var m in context.mMarkers)
                 {
                     if (marker.Equals(m))
                     {
@@ -91,16 +91,16 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
 
                 //创建InfoWindow
-                weacher.mInfoWindow = new InfoWindow(btn, llInfo, listener);
+                context.mInfoWindow = new InfoWindow(btn, llInfo, listener);
                 //显示InfoWindow
-                weacher.mBaiduMap.ShowInfoWindow(weacher.mInfoWindow);
+                context.mBaiduMap.ShowInfoWindow(context.mInfoWindow);
 
                 
                 Com.Baidu.Mapapi.Map.MapStatus mMapStatus = new Com.Baidu.Mapapi.Map.MapStatus.Builder().Target(marker.Position).Zoom(16).Build();
                 //定义地图状态
                 Com.Baidu.Mapapi.Map.MapStatusUpdate mMapStatusUpdate = Com.Baidu.Mapapi.Map.MapStatusUpdateFactory.NewMapStatus(mMapStatus);
                 //设定地图状态
-                weacher.mBaiduMap.SetMapStatus(mMapStatusUpdate);
+                context.mBaiduMap.SetMapStatus(mMapStatusUpdate);
                 return true;
             }
         }
@@ -119,7 +119,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
             public void OnInfoWindowClick()
             {
-                iOnMarkerClickListenerImpl.weacher.mBaiduMap.HideInfoWindow();
+                iOnMarkerClickListenerImpl.context.mBaiduMap.HideInfoWindow();
             }
         }
 

@@ -163,10 +163,10 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         /// </summary>
         class onGetPoiSearchResultListener : Java.Lang.Object, IOnGetPoiSearchResultListener
         {
-            public NearbyBusPois weacher;
-            public onGetPoiSearchResultListener(NearbyBusPois weacher)
+            public NearbyBusPois context;
+            public onGetPoiSearchResultListener(NearbyBusPois context)
             {
-                this.weacher = weacher;
+                this.context = context;
             }
 
             public void OnGetPoiDetailResult(PoiDetailResult p0)
@@ -178,7 +178,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             {
                 if (result == null || result.Error != SearchResult.ERRORNO.NoError)
                 {
-                    Toast.MakeText(weacher, "未找到结果", ToastLength.Short).Show();
+                    Toast.MakeText(context, "未找到结果", ToastLength.Short).Show();
                     return;
                 }
                 int totalNum = result.TotalPoiNum;
@@ -186,9 +186,9 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                 foreach (PoiInfo poi in result.AllPoi)
                 {
                     index++;
-                    weacher.pois.Add(poi.Name);
-                    weacher.mPoiSearch.SearchPoiDetail(new PoiDetailSearchOption().PoiUid(poi.Uid));
-                    weacher.Listitems.Add(new BusStationInfo()
+                    context.pois.Add(poi.Name);
+                    context.mPoiSearch.SearchPoiDetail(new PoiDetailSearchOption().PoiUid(poi.Uid));
+                    context.Listitems.Add(new BusStationInfo()
                     {
                         BusName = poi.Name,
                         BusAddr = poi.Address,
@@ -196,9 +196,9 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                         Location = poi.Location
                     });
                 }
-                weacher.lists.Add("总共查询到" + totalNum + "个公交站信息");
-                weacher.NearBySearch(weacher.lists);
-                weacher.listViewInit();
+                context.lists.Add("总共查询到" + totalNum + "个公交站信息");
+                context.NearBySearch(context.lists);
+                context.listViewInit();
             }
         }
     }

@@ -290,14 +290,14 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
 		private class IOnMarkerClickListenerImpl : Java.Lang.Object, BaiduMap.IOnMarkerClickListener
 		{
-			public  ParkingRoutePlan weacher;
-			public IOnMarkerClickListenerImpl(ParkingRoutePlan weacher)
+			public  ParkingRoutePlan context;
+			public IOnMarkerClickListenerImpl(ParkingRoutePlan context)
 			{
-				this.weacher = weacher;
+				this.context = context;
 			}
 			public bool OnMarkerClick (Marker marker)
 			{
-				TextView textView = new TextView (this.weacher.ApplicationContext); //弹窗信息展示
+				TextView textView = new TextView (this.context.ApplicationContext); //弹窗信息展示
 				textView.SetBackgroundResource (Resource.Drawable.popup); //弹窗背景
 				textView.SetPadding (30, 20, 30, 50);//弹窗内容距四周的空白
 				textView.SetTextColor (Color.DarkBlue);//内容颜色
@@ -309,15 +309,15 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 				LatLng llInfo = ll;
 				InfoWindow.IOnInfoWindowClickListener listener = null;
 
-				foreach (Marker mMarker in this.weacher.mMarkers) {
+				foreach (Marker mMarker in this.context.mMarkers) {
 					if (marker.Equals (mMarker)) {
 						textView.Text = mMarker.Title;
 						listener = new IOnInfoWindowClickListenerImplA (this,ll,marker);
 					}
 				}
-				this.weacher.mInfoWindow = new InfoWindow (textView, llInfo, listener);
-				weacher.mBaidumap.ShowInfoWindow (this.weacher.mInfoWindow);
-				weacher.tv.Visibility = ViewStates.Visible;
+				this.context.mInfoWindow = new InfoWindow (textView, llInfo, listener);
+				context.mBaidumap.ShowInfoWindow (this.context.mInfoWindow);
+				context.tv.Visibility = ViewStates.Visible;
 				marker.Position.Latitude = oldLatitude;
 				return true;
 			}
@@ -334,8 +334,8 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 				this.marker = marker;
 			}
 			public void OnInfoWindowClick () {
-				iOnMarkerClickListenerImpl.weacher.mBaidumap.HideInfoWindow ();
-				iOnMarkerClickListenerImpl.weacher.tv.Visibility = ViewStates.Invisible;
+				iOnMarkerClickListenerImpl.context.mBaidumap.HideInfoWindow ();
+				iOnMarkerClickListenerImpl.context.tv.Visibility = ViewStates.Invisible;
 			}
 		}
 

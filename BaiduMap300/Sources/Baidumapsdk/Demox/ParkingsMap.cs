@@ -142,37 +142,37 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
 		private class IOnMarkerClickListenerImpl : Java.Lang.Object, BaiduMap.IOnMarkerClickListener
 		{
-			public  ParkingsMap weacher;
-			public IOnMarkerClickListenerImpl(ParkingsMap weacher)
+			public  ParkingsMap context;
+			public IOnMarkerClickListenerImpl(ParkingsMap context)
 			{
-				this.weacher = weacher;
+				this.context = context;
 			}
 			public bool OnMarkerClick (Marker marker)
 			{
-				TextView textView = new TextView (this.weacher.ApplicationContext); //弹窗信息展示
+				TextView textView = new TextView (this.context.ApplicationContext); //弹窗信息展示
 				textView.SetBackgroundResource (Resource.Drawable.popup); //弹窗背景
 				textView.SetPadding (30, 20, 30, 50);//弹窗内容距四周的空白
 				textView.SetTextColor (Color.DarkBlue);//内容颜色
 				textView.SetTextSize (Android.Util.ComplexUnitType.Pt, 8f);//内容大小
 
 				LatLng ll = marker.Position;
-				Android.Graphics.Point p =weacher.mBaiduMap.Projection.ToScreenLocation(ll);
+				Android.Graphics.Point p =context.mBaiduMap.Projection.ToScreenLocation(ll);
 				p.Y -= 47;
-				LatLng llInfo =weacher. mBaiduMap.Projection.FromScreenLocation (p);
+				LatLng llInfo =context. mBaiduMap.Projection.FromScreenLocation (p);
 				InfoWindow.IOnInfoWindowClickListener listener = null;
 			
 
-				foreach (Marker mMarker in this.weacher.mMarkers) {
+				foreach (Marker mMarker in this.context.mMarkers) {
 					if (marker.Equals (mMarker)) {
 						textView.Text = mMarker.Title;
 						listener = new IOnInfoWindowClickListenerImplA (this,ll,marker);
 					}
 				}
-				this.weacher.mInfoWindow = new InfoWindow (textView, llInfo, listener);
-					weacher.mBaiduMap.ShowInfoWindow (this.weacher.mInfoWindow);
+				this.context.mInfoWindow = new InfoWindow (textView, llInfo, listener);
+					context.mBaiduMap.ShowInfoWindow (this.context.mInfoWindow);
 				MapStatus ms = new MapStatus.Builder ().Target (marker.Position).Zoom (17).Build ();
 				MapStatusUpdate u = MapStatusUpdateFactory.NewMapStatus (ms);
-				weacher.mBaiduMap.SetMapStatus (u);
+				context.mBaiduMap.SetMapStatus (u);
 				return true;
 			}
 		}
@@ -188,7 +188,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 				this.marker = marker;
 			}
 			public void OnInfoWindowClick () {
-				iOnMarkerClickListenerImpl.weacher.mBaiduMap.HideInfoWindow ();
+				iOnMarkerClickListenerImpl.context.mBaiduMap.HideInfoWindow ();
 			}
 		}
 	}
