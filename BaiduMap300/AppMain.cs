@@ -912,13 +912,13 @@ namespace RALVENEX.Baidumapsdk.demo
                         //获取标记点的坐标
                         LatLng llInfo = context.mBaidumap.Projection.FromScreenLocation(p);
                         //为InfoWindow的点击事件添加Lister
-                        IOnInfoWindowClickListenerImplA infowindowOnclick = null;
+                        IOnInfoWindowClickListenerImpl infowindowOnclick = null;
                         //背景图
                         foreach (Marker m in context.mMarkers)
                         {
                             if (marker.Equals(m))
                             {
-                                infowindowOnclick = new IOnInfoWindowClickListenerImplA(this, ll, marker);
+                                infowindowOnclick = new IOnInfoWindowClickListenerImpl(this, ll, marker);
                             }
                         }
                         if (imginfo != string.Empty)//有图片
@@ -947,14 +947,14 @@ namespace RALVENEX.Baidumapsdk.demo
                         //获取标记点的坐标
                         LatLng llInfo = context.mBaidumap.Projection.FromScreenLocation(p);
                         //为InfoWindow的点击事件添加Lister
-                        IOnInfoWindowClickListenerImplA infowindowOnclick = null;
+                        IOnInfoWindowClickListenerImpl infowindowOnclick = null;
                         //背景图
                         foreach (Marker m in context.mMarkers)
                         {
                             if (marker.Equals(m))
                             {
                                 popupText.Text = m.Title;
-                                infowindowOnclick = new IOnInfoWindowClickListenerImplA(this, ll, marker);
+                                infowindowOnclick = new IOnInfoWindowClickListenerImpl(this, ll, marker);
                             }
                         }
                         this.context.mInfoWindow = new InfoWindow(popupText, llInfo, infowindowOnclick);
@@ -974,12 +974,12 @@ namespace RALVENEX.Baidumapsdk.demo
 
         }
 
-        private class IOnInfoWindowClickListenerImplA : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener
+        private class IOnInfoWindowClickListenerImpl : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener
         {
             IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl;
             LatLng ll;
             Marker marker;
-            public IOnInfoWindowClickListenerImplA(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl, LatLng ll, Marker marker)
+            public IOnInfoWindowClickListenerImpl(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl, LatLng ll, Marker marker)
             {
                 this.iOnMarkerClickListenerImpl = iOnMarkerClickListenerImpl;
                 this.ll = ll;

@@ -85,7 +85,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                     if (marker.Equals(m))
                     {
                         btn.Text = m.Title;
-                        listener = new IOnInfoWindowClickListenerImplA(this, ll, marker);
+                        listener = new IOnInfoWindowClickListenerImpl(this, ll, marker);
                     }
                 }
 
@@ -104,13 +104,13 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                 return true;
             }
         }
-        class IOnInfoWindowClickListenerImplA : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener
+        class IOnInfoWindowClickListenerImpl : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener
         {
             private IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl;
             private LatLng ll;
             private Marker marker;
 
-            public IOnInfoWindowClickListenerImplA(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl, LatLng ll, Marker marker)
+            public IOnInfoWindowClickListenerImpl(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl, LatLng ll, Marker marker)
             {
                 this.iOnMarkerClickListenerImpl = iOnMarkerClickListenerImpl;
                 this.ll = ll;

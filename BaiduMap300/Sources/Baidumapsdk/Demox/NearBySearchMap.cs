@@ -356,7 +356,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                     {
                             location.Text = item.Title.Substring(0, item.Title.IndexOf('|'));
                         busaddr = marker.Title.Substring(marker.Title.IndexOf('|') + 1);
-                        listener = new IOnInfoWindowClickListenerImplA(this, ll, marker, busaddr);
+                        listener = new IOnInfoWindowClickListenerImpl(this, ll, marker, busaddr);
                         context.addView(busaddr);
                     }
                 }
@@ -371,13 +371,13 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         /// <summary>
         /// 显示infowindow后单击事件，主要用来隐藏infowindow信息  
         /// </summary>
-        private class IOnInfoWindowClickListenerImplA : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener
+        private class IOnInfoWindowClickListenerImpl : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener
         {
             private IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl;
             string busaddr = string.Empty;
             private LatLng ll;
             private Com.Baidu.Mapapi.Map.Marker marker;
-            public IOnInfoWindowClickListenerImplA(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl, LatLng ll, Com.Baidu.Mapapi.Map.Marker marker, string busaddr)
+            public IOnInfoWindowClickListenerImpl(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl, LatLng ll, Com.Baidu.Mapapi.Map.Marker marker, string busaddr)
             {
                 this.iOnMarkerClickListenerImpl = iOnMarkerClickListenerImpl;
                 this.ll = ll;

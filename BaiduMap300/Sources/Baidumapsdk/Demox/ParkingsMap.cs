@@ -165,7 +165,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 				foreach (Marker mMarker in this.context.mMarkers) {
 					if (marker.Equals (mMarker)) {
 						textView.Text = mMarker.Title;
-						listener = new IOnInfoWindowClickListenerImplA (this,ll,marker);
+						listener = new IOnInfoWindowClickListenerImpl (this,ll,marker);
 					}
 				}
 				this.context.mInfoWindow = new InfoWindow (textView, llInfo, listener);
@@ -177,11 +177,11 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 			}
 		}
 
-		private class IOnInfoWindowClickListenerImplA : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener {
+		private class IOnInfoWindowClickListenerImpl : Java.Lang.Object, InfoWindow.IOnInfoWindowClickListener {
 			IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl;
 			LatLng ll;
 			Marker marker;
-			public IOnInfoWindowClickListenerImplA(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl,LatLng ll,Marker marker)
+			public IOnInfoWindowClickListenerImpl(IOnMarkerClickListenerImpl iOnMarkerClickListenerImpl,LatLng ll,Marker marker)
 			{
 				this.iOnMarkerClickListenerImpl = iOnMarkerClickListenerImpl;
 				this.ll = ll;
