@@ -141,8 +141,8 @@ namespace RALVENEX.Baidumapsdk.demo
             //显示四个按钮
             btnClink();
             //添加交通控制按钮事件click
-            btnBus = (Button)FindViewById(Resource.Id.btnTrafficButton);
-            btnBus.Click += btnBus_Click;
+            btnTraffic = (Button)FindViewById(Resource.Id.btnTrafficButton);
+            btnTraffic.Click += btnTraffic_Click;
             //添加标识窗口的事件Click
             mBaidumap.SetOnMarkerClickListener(new IOnMarkerClickListenerImpl(this));
             //显示路况
@@ -177,7 +177,7 @@ namespace RALVENEX.Baidumapsdk.demo
 
         private Button btnParking;//停车场按钮
         private Button btnBike;//公共自行车按钮
-        private Button btnBus;//公交站按钮
+        private Button btnTraffic;//交通控制按钮
         /// <summary>
         /// 状态标识(区分当透视图点击状态)
         /// </summary>
@@ -215,7 +215,7 @@ namespace RALVENEX.Baidumapsdk.demo
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnBus_Click(object sender, EventArgs e)
+        private void btnTraffic_Click(object sender, EventArgs e)
         {
             if (!IsOpenNet)
             {
@@ -225,13 +225,13 @@ namespace RALVENEX.Baidumapsdk.demo
             //加载路况
             if (state)
             {
-                btnBus.SetBackgroundResource(Resource.Drawable.jkyx_);
+                btnTraffic.SetBackgroundResource(Resource.Drawable.jkyx_);
                 mBaidumap.TrafficEnabled = false;
                 state = false;
             }
             else
             {
-                btnBus.SetBackgroundResource(Resource.Drawable.jkyx_s);
+                btnTraffic.SetBackgroundResource(Resource.Drawable.jkyx_s);
                 mBaidumap.TrafficEnabled = true;
                 state = true;
             }
