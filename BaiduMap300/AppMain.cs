@@ -411,10 +411,7 @@ namespace RALVENEX.Baidumapsdk.demo
             {
                 if (curpoi.Latitude.ToString() != string.Empty)
                 {
-                    if (curpoi.Latitude.ToString() != string.Empty)
-                    {
-                        state = true;
-                    }
+                    state = true;
                 }
             }
             return state;
@@ -638,30 +635,20 @@ namespace RALVENEX.Baidumapsdk.demo
             }
             else
             {
-                List<LatLng> Listll = new List<LatLng>();
-                Listll.Clear();
-                int restype = 0;
                 foreach (var res in result)
                 {
-                    restype++;
                     OverlayOptions options = null;
                     Marker mMarker = null;
                     LatLng ll = new LatLng(Double.Parse(res.Lat, CultureInfo.InvariantCulture), Double.Parse(res.Lng, CultureInfo.InvariantCulture));
                     options = new MarkerOptions().InvokePosition(ll).InvokeIcon(bd0);
-                    mMarker = mBaidumap.AddOverlay(options).JavaCast<Marker>(); ;
+                    mMarker = mBaidumap.AddOverlay(options).JavaCast<Marker>();
                     mMarker.Title = "$" + res.Code;//显示的时候判断Title的首字母是否为$
                     mMarkers.Add(mMarker);
                 }
-                {
-                    LatLng cenpt = new LatLng(Double.Parse(result[0].Lat, CultureInfo.InvariantCulture), Double.Parse(result[0].Lng, CultureInfo.InvariantCulture));
-                    {
-                        MapStatus ms = new MapStatus.Builder().Target(cenpt).Zoom(15).Build();
-                        {
-                            MapStatusUpdate u = MapStatusUpdateFactory.NewMapStatus(ms);
-                            this.mBaidumap.SetMapStatus(u);
-                        }
-                    }
-                }
+                LatLng cenpt = new LatLng(Double.Parse(result[0].Lat, CultureInfo.InvariantCulture), Double.Parse(result[0].Lng, CultureInfo.InvariantCulture));
+                MapStatus ms = new MapStatus.Builder().Target(cenpt).Zoom(15).Build();
+                MapStatusUpdate u = MapStatusUpdateFactory.NewMapStatus(ms);
+                this.mBaidumap.SetMapStatus(u);
             }
         }
 
@@ -764,7 +751,7 @@ namespace RALVENEX.Baidumapsdk.demo
                     Marker mMarker = null;
                     LatLng ll = new LatLng(Double.Parse(res.location.lat, CultureInfo.InvariantCulture), Double.Parse(res.location.lng, CultureInfo.InvariantCulture));
                     options = new MarkerOptions().InvokePosition(ll).InvokeIcon(bdRoad);
-                    mMarker = mBaidumap.AddOverlay(options).JavaCast<Marker>(); ;
+                    mMarker = mBaidumap.AddOverlay(options).JavaCast<Marker>();
                     StringBuilder sbuttle = new StringBuilder();
                     sbuttle.AppendLine(this.BreakText(res.title, ""));
                     sbuttle.AppendLine(this.ConvertDate(res.startTime));

@@ -55,8 +55,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
             SetContentView(Resource.Layout.activity_businfodetail);
 
-            Java.Lang.ICharSequence title = new Java.Lang.String("公交线路查询");
-            this.Title = title.ToString();
+            this.Title = "公交线路查询";
             busLineIDList = new List<string>();
              busNo = Intent.GetStringExtra("BusNum") ;
 
@@ -214,7 +213,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         private void CitySearch(PoiSearch poisearch, string busNo)
         {
             poisearch
-           .SearchInCity((new PoiCitySearchOption())
+           .SearchInCity(new PoiCitySearchOption()
                .City(cityName)
                .Keyword(busNo));
         }
@@ -274,7 +273,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
             if (busLineIndex >= 0 && busLineIndex < busLineIDList.Count && busLineIDList.Count > 0)
             {
-                mBusLineSearch.SearchBusLine((new BusLineSearchOption()).City(cityName).Uid(busLineIDList[busLineIndex]));
+                mBusLineSearch.SearchBusLine(new BusLineSearchOption().City(cityName).Uid(busLineIDList[busLineIndex]));
                 busLineIndex++;
             }
         }

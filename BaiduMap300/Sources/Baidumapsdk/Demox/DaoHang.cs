@@ -52,8 +52,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            Java.Lang.ICharSequence menuItemTitle = new Java.Lang.String("路径导航");
-            Title = menuItemTitle.ToString();
+            Title = "路径导航";
             this.SetContentView(Resource.Layout.activity_main);
             InitMap();
             mSearch = RoutePlanSearch.NewInstance();
@@ -81,7 +80,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
             mBaidumap.TrafficEnabled = true;
             //改变地图状态，设置地图的中心点
             LatLng cenpt = new LatLng(31.216266, 121.394874);
-            MapStatus mMapStatus = (new MapStatus.Builder()).Target(cenpt).Zoom(16).Build();
+            MapStatus mMapStatus = new MapStatus.Builder().Target(cenpt).Zoom(16).Build();
             MapStatusUpdate mMapStatusUpdate = MapStatusUpdateFactory.NewMapStatus(mMapStatus);
             mBaidumap.SetMapStatus(mMapStatusUpdate);
         }
@@ -102,7 +101,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                 endlnt = "121.391372";
             }
             PlanNode enNode = PlanNode.WithLocation(new LatLng(double.Parse(endLat, CultureInfo.InvariantCulture), double.Parse(endlnt, CultureInfo.InvariantCulture)));
-            mSearch.DrivingSearch((new DrivingRoutePlanOption()).From(stNode).To(enNode));
+            mSearch.DrivingSearch(new DrivingRoutePlanOption().From(stNode).To(enNode));
         }
 
         public void ConvertLocation()

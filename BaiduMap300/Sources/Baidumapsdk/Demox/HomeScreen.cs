@@ -221,7 +221,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         private void AlertDialogTips(List<string> lists)
         {
                      
-            dlgAlert = (new AlertDialog.Builder(this, AlertDialog.ThemeHoloLight)).Create();
+            dlgAlert = new AlertDialog.Builder(this, AlertDialog.ThemeHoloLight).Create();
            
             dlgAlert.SetTitle("提示");
             //按钮响应

@@ -105,7 +105,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         /// <param name="e"></param>
         void listView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            AlertDialog dlgAlert = (new AlertDialog.Builder(this, AlertDialog.ThemeHoloLight)).Create();
+            AlertDialog dlgAlert = new AlertDialog.Builder(this, AlertDialog.ThemeHoloLight).Create();
             dlgAlert.SetMessage(pois[e.Position]);
             dlgAlert.SetTitle(pois[e.Position] + " 公交站");
             dlgAlert.SetButton("确认", new EventHandler<DialogClickEventArgs>(handllerNotingButton));
@@ -121,7 +121,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
         private void fun()
         {
-            AlertDialog dlgAlert = (new AlertDialog.Builder(this)).Create();
+            AlertDialog dlgAlert = new AlertDialog.Builder(this).Create();
             dlgAlert.SetMessage("Hello from alertDialog");
             dlgAlert.SetTitle("Alert Dialog");
             dlgAlert.SetButton("OK", new EventHandler<DialogClickEventArgs>(handllerNotingButton));
@@ -139,7 +139,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
         void NearBySearch(List<string> lists)
         {
 
-            AlertDialog dlgAlert = (new AlertDialog.Builder(this, AlertDialog.ThemeHoloLight)).Create();
+            AlertDialog dlgAlert = new AlertDialog.Builder(this, AlertDialog.ThemeHoloLight).Create();
 
             dlgAlert.SetTitle("提示");
 

@@ -188,7 +188,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
                     carInfo.time = time[0].InnerText.Trim();
                 }
             }
-            catch (Exception ex) { };
+            catch (Exception ex) { }
             return carInfo;
         }
     }

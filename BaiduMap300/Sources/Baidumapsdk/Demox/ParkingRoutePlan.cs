@@ -70,7 +70,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 		{
 			base.OnCreate (savedInstanceState);
 
-			this.Title = new Java.Lang.String("停车诱导-导航").ToString();
+			this.Title = "停车诱导-导航";
 
 			SetContentView (Resource.Layout.ParkingsToDestionation);
 
@@ -108,7 +108,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 		void preTV_Click (object sender, EventArgs e)
 		{
 			Intent intent=null;
-			intent=new Intent(this,new DaoHang().GetType());
+			intent=new Intent(this,typeof(DaoHang));
 			intent.PutExtra ("startLat",this.curpoi == null ? string.Empty : this.curpoi.Latitude.ToString());
 			intent.PutExtra ("startlnt",this.curpoi == null ? string.Empty : this.curpoi.Longitude.ToString());
 			intent.PutExtra ("endLat",this.endLat);
@@ -122,7 +122,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 		void InitMap ()
 		{
 			mBaidumap = SupportFragmentManager.FindFragmentById (Resource.Id.map).JavaCast<SupportMapFragment> ().BaiduMap;
-			mBaidumap.TrafficEnabled = (true);//显示实时路况图层
+			mBaidumap.TrafficEnabled = true;//显示实时路况图层
 
 			LatLng p = new LatLng (31.216266, 121.394874);
 			MapStatus ms = new MapStatus.Builder ().Target (p).Zoom (15).Build ();
@@ -166,7 +166,6 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
 		public void AddMark ()
 		{
-			ParkingRoutePlan cut=new ParkingRoutePlan ();
 			List<LatLng> ll = new List<LatLng> ();
 			ll.Clear ();
 			if(this.endLat==string.Empty||this.endlnt==string.Empty){				

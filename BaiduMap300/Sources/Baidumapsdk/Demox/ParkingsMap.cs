@@ -14,7 +14,6 @@ using Com.Baidu.Mapapi;
 using Com.Baidu.Mapapi.Map;
 using Com.Baidu.Mapapi.Model;
 using Newtonsoft.Json;
-using RALVENEX.Baidumapsdk.demo.WebReference;
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -40,7 +39,7 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 			this.SetContentView (Resource.Layout.ParkingShow);//加载布局
 
 			mBaiduMap = SupportFragmentManager.FindFragmentById (Resource.Id.map).JavaCast<SupportMapFragment> ().BaiduMap;
-			mBaiduMap.TrafficEnabled = (true);//显示实时路况图层
+			mBaiduMap.TrafficEnabled = true;//显示实时路况图层
 			TextView tv=FindViewById<TextView> (Resource.Id.txtTitle);
 			tv.Text="停车场位置";
 			LatLng p = new LatLng (31.211803, 121.409687);
@@ -94,8 +93,6 @@ namespace RALVENEX.Baidumapsdk.demo.Sources.Baidumapsdk.Demox
 
 		public void AddMark ()
 		{
-			CNAppService cut=new CNAppService();
-
 			List<ParkInfo> parkinfoList=new List<ParkInfo>();
 			if(this.parkInfosshop==string.Empty||this.parkInfosshop==null){
 				parkinfoList = JsonConvert.DeserializeObject<List<ParkInfo>> (this.parkInfosroad);	
